@@ -326,7 +326,7 @@ namespace VisualDocs.Info
 			 // Create a request using a URL that can receive a post. 
 			try
 				{
-				HttpWebRequest request = (HttpWebRequest) WebRequest.Create ("https://licensing-portal.example/php/validatelicense.php");
+				HttpWebRequest request = (HttpWebRequest) WebRequest.Create (AssemblyInfoCollector.URL + "/php/validatelicense.php");
 
 				// Set the Method property of the request to POST.
 				request.Method = "POST";  

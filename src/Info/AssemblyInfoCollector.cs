@@ -30,6 +30,6 @@ namespace VisualDocs.Info
 
 		public static string RIGHTSRESERVED { get { return "All rights reserved"; } }
 
-		public static string URL { get { return @"https://licensing-portal.example"; } }
+		public static string URL { get { return Environment.GetEnvironmentVariable ("VISUALDOCS_PORTAL_URL") ?? @"https://licensing-portal.example"; } }
 		}
 	}

@@ -66,7 +66,7 @@ namespace VisualDocs.Info
 			 // Create a request using a URL that can receive a post. 
 			try
 				{
-				HttpWebRequest request = (HttpWebRequest) WebRequest.Create ("https://licensing-portal.example/php/productversion.php");
+				HttpWebRequest request = (HttpWebRequest) WebRequest.Create (AssemblyInfoCollector.URL + "/php/productversion.php");
 
 				// Set the Method property of the request to POST.
 				request.Method = "POST";  
