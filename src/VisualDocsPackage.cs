@@ -19,6 +19,7 @@ using System.ComponentModel.Design;
 using VisualDocs.Solution_UI;
 using VisualDocs.Info;
 using VisualDocs.HelperClasses;
+using VisualDocs.ToolWindow;
 using System.Windows;
 
 namespace VisualDocs
@@ -91,8 +92,7 @@ namespace VisualDocs
 
     public VisualDocsPackage() : base()
     {
-      // Event sinks start empty; nothing in this class assigns them, so they hold no subscription
-      // until set elsewhere.
+      // Event sinks start empty; Initialize assigns them.
       m_documentEvents = null;
       m_solutionEvents = null;
       m_selectionEvents = null;
@@ -131,6 +131,42 @@ namespace VisualDocs
     /////////////////////////////////////////////////////////////////////////////
     // Overriden Package Implementation
     #region Package Members
+
+    /// <summary>
+    /// Called once the package is sited: registers the commands of the menu resource, joins the
+    /// document and solution events, and sets up the document bar with its solution.
+    /// </summary>
+    protected override void Initialize()
+    {
+      base.Initialize();
+
+      OleMenuCommandService mcs = GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
+      if (null != mcs)
+      {
+        addCommand(mcs, PkgCmdIDList.buttonIdVDShowHideDocumentBar, MenuItemCallbackShowHideDocumentBar);
+        addCommand(mcs, PkgCmdIDList.buttonIdVDOptions, MenuItemCallbackOpenDialog);
+        addCommand(mcs, PkgCmdIDList.buttonIdVDRegister, MenuItemCallbackOpenDialog);
+        addCommand(mcs, PkgCmdIDList.buttonIdVDAbout, MenuItemCallbackOpenDialog);
+      }
+
+      m_selectionEvents = new SelectionEvents((IVsMonitorSelection)this.GetService(typeof(SVsShellMonitorSelection)));
+
+      EnvDTE80.DTE2 applicationObject = (EnvDTE80.DTE2)this.GetService(typeof(EnvDTE.DTE));
+      m_documentEvents = applicationObject.Events.DocumentEvents;
+      m_documentEvents.DocumentOpening += new _dispDocumentEvents_DocumentOpeningEventHandler(onDocumentOpening);
+      m_documentEvents.DocumentClosing += new _dispDocumentEvents_DocumentClosingEventHandler(onDocumentClosing);
+      m_solutionEvents = applicationObject.Events.SolutionEvents;
+      m_solutionEvents.QueryCloseSolution += new _dispSolutionEvents_QueryCloseSolutionEventHandler(onQueryCloseSolution);
+
+      createSolutionAndDocumentBar();
+    }
+
+    private void addCommand(OleMenuCommandService mcs, uint commandId, EventHandler callback)
+    {
+      OleMenuCommand menuCommand = new OleMenuCommand(callback, new CommandID(GuidList.guidVisualDocsCmdSet, (int)commandId));
+      menuCommand.BeforeQueryStatus += new EventHandler(MenuItemCallback_BeforeQueryStatus);
+      mcs.AddCommand(menuCommand);
+    }
 
            protected override void Dispose(bool disposing)
     {

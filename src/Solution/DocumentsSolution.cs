@@ -83,6 +83,42 @@ namespace VisualDocs.Solution
         }
 
         /// <summary>
+        /// Loads the configuration and the licence from their files, joins the DTE's document,
+        /// window and text editor events, then takes in the documents already open.
+        /// </summary>
+        public DocumentsSolution(DTE2 applicationObject, OleMenuCommandService oleMenuCommandService)
+        {
+            m_applicationObject = applicationObject;
+            m_oleMenuCommandService = oleMenuCommandService;
+
+            m_configuration = new Configuration.Configuration(applicationObject);
+            m_configuration.loadFromFile();
+            m_configuration.setConfigurationObserver(this);
+
+            m_activationData = new ActivationData();
+            m_activationData.loadFromFile();
+
+            m_activationHistory = new ActivationHistory();
+            m_editHistory = new EditHistory();
+            m_floatingDocumentGroups = new ArrayList();
+            m_pinnedDocumentGroups = new ArrayList();
+            m_persistedPinnedDocumentGroupLabels = new List<String>();
+            m_alreadyOpenDocuments = new SortedDictionary<Document, OpenDocument>(new ByDocumentFullName());
+
+            // The event objects are kept in fields so their subscriptions live as long as this solution.
+            m_documentEvents = m_applicationObject.Events.DocumentEvents;
+            m_documentEvents.DocumentOpened += new _dispDocumentEvents_DocumentOpenedEventHandler(onDocumentOpened);
+            m_documentEvents.DocumentClosing += new _dispDocumentEvents_DocumentClosingEventHandler(onDocumentClosing);
+            m_documentEvents.DocumentSaved += new _dispDocumentEvents_DocumentSavedEventHandler(onDocumentSaved);
+            m_windowEvents = m_applicationObject.Events.WindowEvents;
+            m_windowEvents.WindowActivated += new _dispWindowEvents_WindowActivatedEventHandler(onWindowActivated);
+            m_textEditorEvents = m_applicationObject.Events.TextEditorEvents;
+            m_textEditorEvents.LineChanged += new _dispTextEditorEvents_LineChangedEventHandler(onLineChanged);
+
+            initialize();
+        }
+
+        /// <summary>
         /// Only the pinned labels are taken from the deserialized copy. Any failure, including
         /// malformed xml, leaves the current labels unchanged without notice.
         /// </summary>
@@ -217,13 +253,13 @@ namespace VisualDocs.Solution
                     }
 
                     // add documentGroup to maintained array
-                    if (m_configuration.m_whenOpening == OpeningNewDocumentHandling.inFront)
+                    if (m_configuration.m_whenOpening == Configuration.Configuration.WhenOpening.INSERTATRIGHT)
                     {
                         arrayToAddTo.Add(docGroup);
                     }
                     else
                     {
-                        // Setting other than inFront puts the new group at index 0 of its list.
+                        // INSERTATLEFT puts the new group at index 0 of its list.
                         arrayToAddTo.Insert(0, docGroup);
                     }
                 }
@@ -603,6 +639,13 @@ namespace VisualDocs.Solution
             // 257 is the command id of the context menu within the VisualDocs command set.
             CommandID visualDocsContextMenuCommand = new CommandID(GuidList.guidVisualDocsCmdSet, 257);
             m_oleMenuCommandService.ShowContextMenu(visualDocsContextMenuCommand, point.X, point.Y);
+        }
+
+        public void showDocumentWindowContextMenu(Point point)
+        {
+            // The shell's own context menu of a document window's tab.
+            CommandID documentWindowContextMenuCommand = new CommandID(VsMenus.guidSHLMainMenu, VsMenus.IDM_VS_CTXT_EZDOCWINTAB);
+            m_oleMenuCommandService.ShowContextMenu(documentWindowContextMenuCommand, point.X, point.Y);
         }
     }
 }

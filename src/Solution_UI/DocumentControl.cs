@@ -1,14 +1,11 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using VisualDocs.Openness;
 using System.Windows.Forms;
 using Plasmoid.Extensions;
 
 using VisualDocs.Solution;
-using Plasmoid.Collections;
 using VisualDocs.Configuration;
 using VisualDocs.HelperClasses;
-using VisualDocs.Operations;
 
 namespace VisualDocs.Solution_UI
 {

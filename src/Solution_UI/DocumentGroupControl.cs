@@ -231,7 +231,7 @@ namespace VisualDocs.Solution_UI
 
             // Fill background
             Brush brush = new SolidBrush(Color.FromArgb(alpha, m_visualization.m_backgroundColor.R, m_visualization.m_backgroundColor.G, m_visualization.m_backgroundColor.B));
-            if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.RECTANGLE)
+            if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.STRAIGHTRECTANGLE)
             {
                 graphics.FillRectangle(brush, rectangle);
             }
@@ -272,7 +272,7 @@ namespace VisualDocs.Solution_UI
                 // The hover bitmap is stretched to cover the enlarged rectangle and moved to its
                 // corner. The extra 2 in the x scale widens the stretch beyond the rectangle.
                 textureBrush.Transform = new System.Drawing.Drawing2D.Matrix((float)(mouseOverRectangle.Width + 2) / (float)bitmapOrange.Width, 0.0f, 0.0f, (float)mouseOverRectangle.Height / (float)bitmapOrange.Height, mouseOverRectangle.X, mouseOverRectangle.Y);
-                if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.RECTANGLE)
+                if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.STRAIGHTRECTANGLE)
                 {
                     graphics.FillRectangle(textureBrush, mouseOverRectangle);
                 }
@@ -305,7 +305,7 @@ namespace VisualDocs.Solution_UI
                      borderRectangle.Height += 1;
                  }
 
-                 if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.RECTANGLE)
+                 if (m_visualization.m_borderShape == DocumentGroupVisualizationPropertySet.GroupBorderShape.STRAIGHTRECTANGLE)
                  {
                      graphics.DrawRectangle(pen, borderRectangle);
                  }

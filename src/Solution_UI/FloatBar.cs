@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using VisualDocs.Configuration;
-using VisualDocs.Docking;
 using VisualDocs.HelperClasses;
 using VisualDocs.Solution;
 
@@ -147,7 +146,7 @@ namespace VisualDocs.Solution_UI
       /// <summary>
       /// Rebuilds the strip: recreates the list button and all group controls from the solution's
       /// floating groups. If a group is given, it is brought into view by scrolling or by moving it
-      /// in the list, depending on the configuration. With the MOVETOFRONT setting, the shared
+      /// in the list, depending on the configuration. With the MOVEITINTOVIEW setting, the shared
       /// group list itself is reordered.
       /// </summary>
       public void initializeDocuments(DocumentGroup docGroupToPutInSight = null)
@@ -211,7 +210,7 @@ namespace VisualDocs.Solution_UI
                 m_leftMostDocumentGroupIndex = docGroupIndex;
                 m_rightMostDocumentGroupIndex = getRightIndexForLeftIndex(m_leftMostDocumentGroupIndex);
               }
-              else if (conf.m_whenActivating == Configuration.Configuration.WhenActivating.MOVETOFRONT)
+              else if (conf.m_whenActivating == Configuration.Configuration.WhenActivating.MOVEITINTOVIEW)
               {
                 floatingDocumentGroups.Remove(docGroupToPutInSight);
                 // Inserting at left index minus one puts the group just before the current left
@@ -234,7 +233,7 @@ namespace VisualDocs.Solution_UI
                 m_leftMostDocumentGroupIndex = getLeftIndexForRightIndex(docGroupIndex);
                 m_rightMostDocumentGroupIndex = getRightIndexForLeftIndex(m_leftMostDocumentGroupIndex);
               }
-              else if (conf.m_whenActivating == Configuration.Configuration.WhenActivating.MOVETOFRONT)
+              else if (conf.m_whenActivating == Configuration.Configuration.WhenActivating.MOVEITINTOVIEW)
               {
                 floatingDocumentGroups.Remove(docGroupToPutInSight);
                 floatingDocumentGroups.Insert(m_rightMostDocumentGroupIndex + 1, docGroupToPutInSight);

@@ -480,12 +480,3 @@ namespace Devenv
     #endregion
   }
 }
-
-namespace Microsoft.VisualStudio.Shell
-{
-  public static class VsMenus
-  {
-    public static readonly Guid guidSHLMainMenu = new Guid("d309f791-903f-11d0-9efc-00a0c911004f");
-    public const int IDM_VS_CTXT_EZDOCWINTAB = 0x040A;
-  }
-}

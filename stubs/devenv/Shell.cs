@@ -112,6 +112,13 @@ namespace Microsoft.VisualStudio.Shell.Interop
 
 namespace Microsoft.VisualStudio.Shell
 {
+  /// <summary>The shell's menus that the package shows.</summary>
+  public static class VsMenus
+  {
+    public static readonly Guid guidSHLMainMenu = new Guid("d309f791-903f-11d0-9efc-00a0c911004f");
+    public const int IDM_VS_CTXT_EZDOCWINTAB = 0x040A;
+  }
+
   public enum VsDockStyle { none = 0, MDI = 1, Float = 2, Linked = 3, Tabbed = 4, AlwaysFloat = 5 }
 
   [AttributeUsage(AttributeTargets.Class)]
