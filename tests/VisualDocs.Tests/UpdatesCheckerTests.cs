@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Linq;
+using System.Windows.Forms;
+using VisualDocs.Configuration_UI;
 using VisualDocs.Info;
 using Xunit;
 
@@ -35,22 +38,62 @@ namespace VisualDocs.Tests
 
     private static CheckerResponse checkAgainstPortal(string releaseNumber)
     {
-      string url = "http://127.0.0.1:" + freeLoopbackPort();
-      string portal = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LicensingPortal.exe");
-      ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + portal + "\" " + url + "/ " + releaseNumber)
-        { UseShellExecute = false, RedirectStandardOutput = true };
-      using (Process process = Process.Start(start))
+      using (Portal portal = new Portal(releaseNumber))
       {
-        try
+        return checkWithPortalAt(portal.Url);
+      }
+    }
+
+    [Fact]
+    public void anOutOfDateReleaseIsShownAtStartUp()
+    {
+      using (Portal portal = new Portal("99.0.0.0"))
+      {
+        Environment.SetEnvironmentVariable("VISUALDOCS_PORTAL_URL", portal.Url);
+        using (TestHost t = new TestHost())
         {
-          Assert.StartsWith("listening on", process.StandardOutput.ReadLine());
-          return checkWithPortalAt(url);
+          Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is UpdatesCheckerBox && f.Visible);
+          Ui.run(() => Application.OpenForms.Cast<Form>().OfType<UpdatesCheckerBox>().ToList().ForEach(f => f.Close()));
         }
-        finally
+      }
+    }
+
+    [Fact]
+    public void activationOfAKeyIsRefusedByThePortal()
+    {
+      using (Portal portal = new Portal(AssemblyInfoCollector.RELEASENUMBER))
+      {
+        Environment.SetEnvironmentVariable("VISUALDOCS_PORTAL_URL", portal.Url);
+        using (TestHost t = new TestHost(licensed: false))
         {
-          if (!process.HasExited) process.Kill();
-          process.WaitForExit();
+          ActivationData activationData = t.Solution.getActivationData();
+          Assert.False(Ui.run(() => activationData.validate("AAAA-BBBB-CCCC-DDDD")));
+          Assert.Equal(ActivationData.LicenseType.Unlicensed, activationData.m_licenseType);
+          Assert.Single(t.Modals);
         }
+      }
+    }
+
+    /// <summary>The licensing portal stand-in, started on a free loopback port.</summary>
+    private sealed class Portal : IDisposable
+    {
+      private readonly Process m_process;
+      public readonly string Url = "http://127.0.0.1:" + freeLoopbackPort();
+
+      public Portal(string releaseNumber)
+      {
+        string portal = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LicensingPortal.exe");
+        m_process = Process.Start(new ProcessStartInfo("mono", "\"" + portal + "\" " + Url + "/ " + releaseNumber)
+          { UseShellExecute = false, RedirectStandardOutput = true });
+        Assert.StartsWith("listening on", m_process.StandardOutput.ReadLine());
+      }
+
+      public void Dispose()
+      {
+        Environment.SetEnvironmentVariable("VISUALDOCS_PORTAL_URL", null);
+        if (!m_process.HasExited) m_process.Kill();
+        m_process.WaitForExit();
+        m_process.Dispose();
       }
     }
 
