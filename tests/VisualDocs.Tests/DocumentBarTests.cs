@@ -169,5 +169,42 @@ namespace VisualDocs.Tests
         Assert.Equal(t.Bar.Height + captionHeight, carrier.Height);
       }
     }
+
+    /// <summary>Types on the real (virtual) keyboard with the pointer over the float bar.</summary>
+    private static void typeWithAlt(Control floatBar, string keys)
+    {
+      Point point = Ui.run(() => floatBar.Focus() ? floatBar.PointToScreen(new Point(floatBar.Width - 60, 3)) : Point.Empty);
+      System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y).WaitForExit();
+      Ui.settle();
+      System.Diagnostics.Process.Start("xdotool", "keydown alt type --delay 30 " + keys).WaitForExit();
+      System.Diagnostics.Process.Start("xdotool", "keyup alt").WaitForExit();
+      Ui.settle();
+    }
+
+    [Fact]
+    public void altDebugOnTheFloatBarSwitchesTheDebugOutputPaneOnAndAltNodebugOff()
+    {
+      using (TestHost t = new TestHost())
+      {
+        t.open("a.cs");
+        Control floatBar = part(t, "m_floatBar");
+        System.IO.StringWriter pane = new System.IO.StringWriter();
+        System.IO.TextWriter standardOutput = Console.Out;
+        Console.SetOut(pane);
+        try
+        {
+          typeWithAlt(floatBar, "debug");
+          Assert.Contains("Debug output enabled", pane.ToString());
+          typeWithAlt(floatBar, "nodebug");
+          int length = pane.ToString().Length;
+          Ui.run(() => t.Bar.reinitialize());
+          Assert.Equal(length, pane.ToString().Length);
+        }
+        finally
+        {
+          Console.SetOut(standardOutput);
+        }
+      }
+    }
   }
 }
