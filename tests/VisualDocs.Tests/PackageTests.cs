@@ -86,6 +86,40 @@ namespace VisualDocs.Tests
     }
 
     [Fact]
+    public void aFreeLicenceHidesTheBarWhenTheDaysUsageRunsOut()
+    {
+      using (TestHost t = new TestHost())
+      {
+        t.license(ActivationData.LicenseType.Free);
+        t.Solution.getActivationData().m_usageLimitTimer.m_remainingUsage = TimeSpan.FromSeconds(1);
+        t.open("a.cs");
+        Assert.True(t.BarVisible);
+        Ui.settle(1500);
+        Assert.False(t.BarVisible);
+        Assert.Equal(TimeSpan.Zero, t.Solution.getActivationData().m_usageLimitTimer.m_remainingUsage);
+        Assert.Contains(t.Modals, m => m.StartsWith("ConfigurationDialog"));
+      }
+    }
+
+    [Fact]
+    public void theLicenceIsSavedEncryptedAndLoadedBack()
+    {
+      using (TestHost t = new TestHost())
+      {
+        ActivationData saved = t.Solution.getActivationData();
+        saved.m_licensedTo = "Test User";
+        saved.m_registrationKey = "KEY-1";
+        saved.saveToFile();
+        string file = Path.Combine(t.Folder, "appdata", "VisualDocs", "visualdocs.dat");
+        Assert.DoesNotContain("Test User", File.ReadAllText(file));
+        ActivationData loaded = new ActivationData();
+        loaded.loadFromFile();
+        Assert.Equal(new object[] { ActivationData.LicenseType.Premium, "Test User", "KEY-1", saved.m_expirationDate },
+          new object[] { loaded.m_licenseType, loaded.m_licensedTo, loaded.m_registrationKey, loaded.m_expirationDate });
+      }
+    }
+
+    [Fact]
     public void optionsRegisterAndAboutOpenTheDialog()
     {
       using (TestHost t = new TestHost())
