@@ -93,7 +93,6 @@ namespace EnvDTE
     public bool ReadOnly { get; private set; }
     public string Language { get; private set; }
     public ProjectItem ProjectItem { get; private set; }
-    public string Text { get { return m_text; } }
 
     public void Activate() { ((Devenv.Dte)DTE).activate(this); }
 
@@ -106,10 +105,9 @@ namespace EnvDTE
 
     public int Count { get { return m_list.Count; } }
 
-    /// <summary>By name or full name, or by 1-based index; throws when there is none.</summary>
+    /// <summary>By name or full name; throws when there is none.</summary>
     public Document Item(object index)
     {
-      if (index is int) return m_list[(int)index - 1];
       string name = (string)index;
       Document d = m_list.Find(x => x.Name == name || x.FullName == name);
       if (d == null) throw new ArgumentException("No open document named " + name);

@@ -267,8 +267,6 @@ namespace Devenv
         m_form.Resize += (s, e) => notify("OnSize", n => n.OnSize(m_form.Left, m_form.Top, m_form.Width, m_form.Height));
       }
 
-      public Form Form { get { return m_form; } }
-
       private void notify(string call, Func<IVsWindowFrameNotify3, int> notification)
       {
         if (m_viewHelper == null) return;
