@@ -484,9 +484,13 @@ public class ConfigurationDialog : Form
             // Navigating to about:blank gives the control a Document to open and write into. Each
             // write replaces the previous condition's HTML.
             m_conditionStringWebBrowser.Navigate("about:blank");
-            m_conditionStringWebBrowser.Document.OpenNew(false);
-            m_conditionStringWebBrowser.Document.Write(m_conditionEditor.Condition.toHtmlString());
-            m_conditionStringWebBrowser.Refresh();
+            // Without a browser engine (Mono) Document stays null, and the summary stays blank.
+            if (m_conditionStringWebBrowser.Document != null)
+            {
+                m_conditionStringWebBrowser.Document.OpenNew(false);
+                m_conditionStringWebBrowser.Document.Write(m_conditionEditor.Condition.toHtmlString());
+                m_conditionStringWebBrowser.Refresh();
+            }
 
             RulePropertySet rulePropertySet = styleRule.m_rulePropertySet;
 
@@ -858,9 +862,12 @@ public class ConfigurationDialog : Form
             m_conditionEditor.ShowDialog();
 
             m_conditionStringWebBrowser.Navigate("about:blank");
-            m_conditionStringWebBrowser.Document.OpenNew(false);
-            m_conditionStringWebBrowser.Document.Write(m_conditionEditor.Condition.toHtmlString());
-            m_conditionStringWebBrowser.Refresh();
+            if (m_conditionStringWebBrowser.Document != null)
+            {
+                m_conditionStringWebBrowser.Document.OpenNew(false);
+                m_conditionStringWebBrowser.Document.Write(m_conditionEditor.Condition.toHtmlString());
+                m_conditionStringWebBrowser.Refresh();
+            }
         } // try
         catch (OutOfMemoryException x)
         {
@@ -1672,6 +1679,22 @@ public class ConfigurationDialog : Form
         //
         this.m_imageList.ImageStream = ((ImageListStreamer)(resources.GetObject("m_imageList.ImageStream")));
         this.m_imageList.TransparentColor = Color.White;
+        // The resources ship no image stream (its art is missing): placeholders drawn here stand
+        // in for info.bmp and edit.bmp, as SetKeyName needs the two images.
+        if (this.m_imageList.Images.Count == 0)
+        {
+            foreach (String glyph in new String[] { "i", "..." })
+            {
+                Bitmap placeholder = new Bitmap(16, 16);
+                using (Graphics graphics = Graphics.FromImage(placeholder))
+                {
+                    graphics.DrawRectangle(Pens.SteelBlue, 0, 0, 15, 15);
+                    StringFormat centred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+                    graphics.DrawString(glyph, new Font("Microsoft Sans Serif", 7F, FontStyle.Bold), Brushes.SteelBlue, new RectangleF(0, 0, 16, 16), centred);
+                }
+                this.m_imageList.Images.Add(placeholder);
+            }
+        }
         this.m_imageList.Images.SetKeyName(0, "info.bmp");
         this.m_imageList.Images.SetKeyName(1, "edit.bmp");
         //
