@@ -134,6 +134,8 @@ namespace VisualDocs.Tests
       {
         Host.shutDown();
         m_modalCloser.Dispose();
+        // Forms the package made beside its tool window (the expanded float bar, message boxes) go too.
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
       });
       Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
       try { Directory.Delete(Folder, true); } catch (IOException) { }
