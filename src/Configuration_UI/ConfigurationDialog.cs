@@ -1679,21 +1679,12 @@ public class ConfigurationDialog : Form
         //
         this.m_imageList.ImageStream = ((ImageListStreamer)(resources.GetObject("m_imageList.ImageStream")));
         this.m_imageList.TransparentColor = Color.White;
-        // The resources ship no image stream (its art is missing): placeholders drawn here stand
-        // in for info.bmp and edit.bmp, as SetKeyName needs the two images.
+        // The resources ship no image stream (its art is missing): blank placeholders stand in for
+        // info.bmp and edit.bmp, as SetKeyName needs the two images.
         if (this.m_imageList.Images.Count == 0)
         {
-            foreach (String glyph in new String[] { "i", "..." })
-            {
-                Bitmap placeholder = new Bitmap(16, 16);
-                using (Graphics graphics = Graphics.FromImage(placeholder))
-                {
-                    graphics.DrawRectangle(Pens.SteelBlue, 0, 0, 15, 15);
-                    StringFormat centred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-                    graphics.DrawString(glyph, new Font("Microsoft Sans Serif", 7F, FontStyle.Bold), Brushes.SteelBlue, new RectangleF(0, 0, 16, 16), centred);
-                }
-                this.m_imageList.Images.Add(placeholder);
-            }
+            this.m_imageList.Images.Add(new Bitmap(16, 16));
+            this.m_imageList.Images.Add(new Bitmap(16, 16));
         }
         this.m_imageList.Images.SetKeyName(0, "info.bmp");
         this.m_imageList.Images.SetKeyName(1, "edit.bmp");
