@@ -17,20 +17,6 @@ public class TabControlWithoutHeader : TabControl
         get { return ClientRectangle; }
     } // DisplayRectangle
 
-    /// <summary>
-    /// Ctrl+Tab and Ctrl+Page Up/Down would change pages behind the tree's back; only the tree
-    /// selects pages.
-    /// </summary>
-    protected override void OnKeyDown(KeyEventArgs e)
-    {
-        if (e.Control && (e.KeyCode == Keys.Tab || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown))
-        {
-            e.Handled = true;
-            return;
-        } // if
-        base.OnKeyDown(e);
-    } // OnKeyDown()
-
 } // end class TabControlWithoutHeader
 
 } // end namespace VisualDocs.Configuration_UI
