@@ -186,5 +186,21 @@ namespace VisualDocs.Tests
         Assert.Equal(1, observer.m_changes);
       });
     }
+
+    [Fact]
+    public void systemInfoShowsThisMachinesMemoryAndProcessors()
+    {
+      string memTotal = System.IO.File.ReadAllLines("/proc/meminfo").First(l => l.StartsWith("MemTotal:"));
+      ulong bytes = ulong.Parse(System.Text.RegularExpressions.Regex.Match(memTotal, @"\d+").Value) * 1024;
+      string text = Ui.run(() =>
+      {
+        using (ConfigurationDialog dialog = newDialog(new VisualDocs.Configuration.Configuration(null)))
+        {
+          return field<TextBox>(dialog, "m_systemInfoTextBox").Text;
+        }
+      });
+      Assert.Contains("RAM installed: " + bytes, text);
+      Assert.Contains(Environment.ProcessorCount + " processors", text);
+    }
   }
 }
