@@ -472,6 +472,8 @@ namespace Devenv
       if (args.Length > 1) host.openSolution(args[1]);
       host.loadPackage(args[0]);
       host.runCommandWindow();
+      // Ends here, before finalizers of forms the package never disposed run into Mono's shutdown.
+      Environment.Exit(0);
       return 0;
     }
 
