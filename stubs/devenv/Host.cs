@@ -213,13 +213,18 @@ namespace Devenv
 
     #region Tool windows
 
+    /// <summary>The tool windows the package declares with [ProvideToolWindow].</summary>
+    private IEnumerable<ProvideToolWindowAttribute> toolWindows()
+    {
+      return Package.GetType().GetCustomAttributes(typeof(ProvideToolWindowAttribute), false).Cast<ProvideToolWindowAttribute>();
+    }
+
     internal ToolWindowPane findToolWindow(Type type, bool create)
     {
       ToolWindowPane pane;
       if (m_toolWindows.TryGetValue(type, out pane) || !create) return pane;
       pane = (ToolWindowPane)Activator.CreateInstance(type, true);
-      ProvideToolWindowAttribute placement = Package.GetType().GetCustomAttributes(typeof(ProvideToolWindowAttribute), false)
-        .Cast<ProvideToolWindowAttribute>().FirstOrDefault(a => a.ToolType == type) ?? new ProvideToolWindowAttribute(type);
+      ProvideToolWindowAttribute placement = toolWindows().FirstOrDefault(a => a.ToolType == type) ?? new ProvideToolWindowAttribute(type);
       pane.Frame = new ToolWindowFrame(pane, placement);
       m_toolWindows[type] = pane;
       return pane;
@@ -229,8 +234,7 @@ namespace Devenv
     {
       Guid slot = rguidPersistenceSlot;
       ppWindowFrame = null;
-      Type type = Package.GetType().GetCustomAttributes(typeof(ProvideToolWindowAttribute), false)
-        .Cast<ProvideToolWindowAttribute>().Select(a => a.ToolType).FirstOrDefault(t => t.GUID == slot);
+      Type type = toolWindows().Select(a => a.ToolType).FirstOrDefault(t => t.GUID == slot);
       if (type == null) return VSConstants.E_FAIL;
       ToolWindowPane pane = findToolWindow(type, (grfFTW & (uint)__VSFINDTOOLWIN.FTW_fForceCreate) != 0);
       if (pane == null) return VSConstants.S_FALSE;

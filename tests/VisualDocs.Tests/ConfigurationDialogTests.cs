@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using VisualDocs.Configuration;
 using VisualDocs.Configuration_UI;
 using VisualDocs.Info;
 using Xunit;
+using static VisualDocs.Tests.Private;
 
 namespace VisualDocs.Tests
 {
@@ -22,11 +22,6 @@ namespace VisualDocs.Tests
       public void onGroupingChanged() { }
       public int getActivationHistoryIndex(string documentName) { return -1; }
       public int getEditHistoryIndex(string documentName) { return -1; }
-    }
-
-    private static T field<T>(object owner, string name)
-    {
-      return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
     }
 
     /// <summary>

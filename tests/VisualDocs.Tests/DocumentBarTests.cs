@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using VisualDocs.Solution;
 using VisualDocs.Solution_UI;
 using Xunit;
+using static VisualDocs.Tests.Private;
 
 namespace VisualDocs.Tests
 {
@@ -14,11 +15,6 @@ namespace VisualDocs.Tests
   public class DocumentBarTests
   {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-    private static object field(object owner, string name)
-    {
-      return owner.GetType().GetField(name, Any).GetValue(owner);
-    }
 
     private static void mouse(Control host, string handler, MouseButtons button, Point point)
     {
@@ -36,7 +32,7 @@ namespace VisualDocs.Tests
 
     private static DocumentGroupControl groupControl(Control host, string label)
     {
-      DocumentGroupContainer container = (DocumentGroupContainer)field(host, "m_documentGroupContainer");
+      DocumentGroupContainer container = field<DocumentGroupContainer>(host, "m_documentGroupContainer");
       return container.getDocumentGroupControls().Cast<DocumentGroupControl>().First(c => c.getDocumentGroup().getLabel() == label);
     }
 
@@ -46,7 +42,7 @@ namespace VisualDocs.Tests
       DocumentGroupControl group = groupControl(host, tab);
       if (document == null) return group.m_rectangle.Location + new Size(3, 3);
       object control = group.getDocumentControlList().Cast<object>().First(c => ((OpenDocument)c.GetType().GetMethod("getOpenDocument").Invoke(c, null)).getLabel() == document);
-      Rectangle r = (Rectangle)field(control, "m_rectangle");
+      Rectangle r = field<Rectangle>(control, "m_rectangle");
       return group.m_rectangle.Location + (Size)r.Location + new Size(r.Width / 2, r.Height / 2);
     }
 
@@ -59,7 +55,7 @@ namespace VisualDocs.Tests
 
     private static Control part(TestHost t, string name)
     {
-      return (Control)field(t.Bar, name);
+      return field<Control>(t.Bar, name);
     }
 
     [Fact]
@@ -116,7 +112,7 @@ namespace VisualDocs.Tests
 
     private static string[] visibleTabs(Control floatBar)
     {
-      DocumentGroupContainer container = (DocumentGroupContainer)field(floatBar, "m_documentGroupContainer");
+      DocumentGroupContainer container = field<DocumentGroupContainer>(floatBar, "m_documentGroupContainer");
       return Ui.run(() => container.getDocumentGroupControls().Cast<DocumentGroupControl>().Select(c => c.getDocumentGroup().getLabel()).ToArray());
     }
 
@@ -132,7 +128,7 @@ namespace VisualDocs.Tests
         Assert.InRange(visible.Length, 1, names.Length - 1);
         Assert.Equal(names[11], visible.Last());
 
-        Rectangle left = (Rectangle)field(field(scrollBar, "m_scrollLeftButton"), "m_rectangle");
+        Rectangle left = field<Rectangle>(field<object>(scrollBar, "m_scrollLeftButton"), "m_rectangle");
         click(scrollBar, left.Location + new Size(2, 2));
         Assert.Equal(names[Array.IndexOf(names, visible[0]) - 1], visibleTabs(floatBar)[0]);
 
@@ -148,9 +144,9 @@ namespace VisualDocs.Tests
         Assert.Equal(names[0], t.tabs(false)[Array.IndexOf(t.tabs(false), before[0]) - 1]);
 
         Ui.run(() => t.Bar.handleDocListButtonClick(null, EventArgs.Empty));
-        Form expanded = (Form)field(scrollBar, "m_expandedFloatBarWindow");
+        Form expanded = field<Form>(scrollBar, "m_expandedFloatBarWindow");
         Assert.True(expanded.Visible);
-        Assert.Equal(names.Length, ((DocumentGroupContainer)field(expanded, "m_documentGroupContainer")).count());
+        Assert.Equal(names.Length, field<DocumentGroupContainer>(expanded, "m_documentGroupContainer").count());
       }
     }
 
@@ -160,8 +156,8 @@ namespace VisualDocs.Tests
       using (TestHost t = new TestHost())
       {
         t.open("a.cs");
-        Form carrier = (Form)field(t.Bar, "m_carrier");
-        int captionHeight = (int)field(t.Bar, "m_captionHeight");
+        Form carrier = field<Form>(t.Bar, "m_carrier");
+        int captionHeight = field<int>(t.Bar, "m_captionHeight");
         Assert.True(captionHeight > 0);
         Assert.Equal(t.Bar.Height, carrier.Height);
         Ui.run(() => t.Bar.collapseCaptionBarPictureBox_MouseClick(null, EventArgs.Empty));

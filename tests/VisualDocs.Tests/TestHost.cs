@@ -16,6 +16,15 @@ using Xunit;
 
 namespace VisualDocs.Tests
 {
+  /// <summary>Reads a field of the package's controls that the tests look into.</summary>
+  public static class Private
+  {
+    public static T field<T>(object owner, string name)
+    {
+      return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+    }
+  }
+
   /// <summary>One UI thread with a message loop for all tests, as the host has.</summary>
   public static class Ui
   {
