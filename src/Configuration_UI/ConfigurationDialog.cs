@@ -210,6 +210,9 @@ public class ConfigurationDialog : Form
 
         initializeFromInfo();
         initializeFromActivationData(activationData);
+        // Under Mono the text boxes answer GetPositionFromCharIndex rightly only once the page is
+        // laid out and shown, so the layout is done again after the page shows.
+        m_registrationTabPage.VisibleChanged += delegate { BeginInvoke(new MethodInvoker(delegate { initializeFromActivationData(m_productActivationDialog.ActivationData); })); };
 
         m_treeView.ExpandAll();
 

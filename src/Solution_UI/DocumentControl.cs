@@ -124,8 +124,8 @@ namespace VisualDocs.Solution_UI
             // Render text.
             //
             TextRenderer.DrawText (g, m_openDocument.getLabel(), font, new Rectangle 
-                ((int) g.Transform.OffsetX + LABEL_HORIZONTALSTARTMARGIN, (int) g.Transform.OffsetY + LABEL_VERTICALSTARTMARGIN - 1,
-              m_rectangle.Width, m_rectangle.Height), m_visualization.m_labelColor, TextFormatFlags.NoPadding);
+                (LABEL_HORIZONTALSTARTMARGIN, LABEL_VERTICALSTARTMARGIN - 1,
+              m_rectangle.Width, m_rectangle.Height), m_visualization.m_labelColor, TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsTranslateTransform);
             //
             // Render modified-indicator
             if (!m_openDocument.isSaved())
@@ -135,8 +135,8 @@ namespace VisualDocs.Solution_UI
                 Size s = TextRenderer.MeasureText(g, m_openDocument.getLabel(), font, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding);
                 Font myFont = new Font("Arial", 10);
                 TextRenderer.DrawText(g, "*", myFont,
-                                      new Rectangle((int)g.Transform.OffsetX + LABEL_HORIZONTALSTARTMARGIN + s.Width, (int)g.Transform.OffsetY + LABEL_VERTICALSTARTMARGIN,
-                  m_rectangle.Width, m_rectangle.Height), Color.Red, TextFormatFlags.NoPadding);
+                                      new Rectangle(LABEL_HORIZONTALSTARTMARGIN + s.Width, LABEL_VERTICALSTARTMARGIN,
+                  m_rectangle.Width, m_rectangle.Height), Color.Red, TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsTranslateTransform);
             }
         }
 

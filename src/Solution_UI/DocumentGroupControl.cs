@@ -375,9 +375,9 @@ namespace VisualDocs.Solution_UI
                 labelSize = TextRenderer.MeasureText(graphics, labelString, m_visualization.m_labelFont, new Size(int.MaxValue, int.MaxValue), TextFormatFlags.NoPadding);
             }
 
-            // TextRenderer draws through GDI and ignores the Graphics world transform. That is why
-            // the translation offset is added here by hand.
-            TextRenderer.DrawText(graphics, labelString, m_visualization.m_labelFont, new Rectangle((int)graphics.Transform.OffsetX + LABEL_HORIZONTALSTARTMARGIN, (int)graphics.Transform.OffsetY + LABEL_VERTICALSTARTMARGIN, labelWidth, labelSize.Height), m_visualization.m_labelColor, TextFormatFlags.NoPadding);
+            // TextRenderer draws through GDI and ignores the Graphics world transform unless asked to
+            // preserve its translation.
+            TextRenderer.DrawText(graphics, labelString, m_visualization.m_labelFont, new Rectangle(LABEL_HORIZONTALSTARTMARGIN, LABEL_VERTICALSTARTMARGIN, labelWidth, labelSize.Height), m_visualization.m_labelColor, TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsTranslateTransform);
 
             // Paint document controls...
             foreach (DocumentControl documentControl in m_documentControlList)

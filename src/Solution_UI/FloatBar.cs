@@ -389,6 +389,9 @@ namespace VisualDocs.Solution_UI
       protected override void OnMouseDown(MouseEventArgs e)
       {
         base.OnMouseDown(e);
+        // The Alt key sequences of OnKeyDown need the keyboard focus, which a click gives on
+        // Windows but not under Mono while the carrying form is inactive.
+        Focus();
 
         m_documentGroupContainer.onMouseDown(e);
 

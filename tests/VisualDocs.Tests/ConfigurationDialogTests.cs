@@ -183,6 +183,25 @@ namespace VisualDocs.Tests
     }
 
     [Fact]
+    public void theRegistrationPageOfAFreeLicenceShowsTheRemarkBelowTheActivationText()
+    {
+      using (TestHost t = new TestHost())
+      {
+        t.license(ActivationData.LicenseType.Free);
+        t.open("a.cs");
+        int lastLineBottom = 0, remarkTop = 0;
+        t.OnModal = form =>
+        {
+          TextBox text = field<TextBox>(form, "m_activationDataTextBox");
+          lastLineBottom = text.Top + text.GetPositionFromCharIndex(text.TextLength - 1).Y + text.Font.Height;
+          remarkTop = field<RichTextBox>(form, "m_activationDataRichTextBox").Top;
+        };
+        Ui.run(() => t.Host.runCommand("Register..."));
+        Assert.InRange(lastLineBottom, 100, remarkTop);
+      }
+    }
+
+    [Fact]
     public void systemInfoShowsThisMachinesMemoryAndProcessors()
     {
       string memTotal = System.IO.File.ReadAllLines("/proc/meminfo").First(l => l.StartsWith("MemTotal:"));

@@ -91,6 +91,49 @@ namespace VisualDocs.Tests
       }
     }
 
+    /// <summary>Whether a pixel of the rectangle has about the colour of a label.</summary>
+    private static bool inked(Bitmap bitmap, Rectangle r, Color label)
+    {
+      for (int x = r.Left; x < r.Right; x++)
+        for (int y = r.Top; y < r.Bottom; y++)
+        {
+          Color c = bitmap.GetPixel(x, y);
+          if (Math.Abs(c.R - label.R) + Math.Abs(c.G - label.G) + Math.Abs(c.B - label.B) < 120) return true;
+        }
+      return false;
+    }
+
+    [Fact]
+    public void labelsArePaintedInsideTheirTabAndDocument()
+    {
+      using (TestHost t = new TestHost())
+      {
+        foreach (string name in new[] { "A.cs", "A.Designer.cs", "B.cs", "C.txt" }) t.open(name);
+        Control floatBar = part(t, "m_floatBar");
+        DocumentGroupControl b = groupControl(floatBar, "B");
+        object document = b.getDocumentControlList()[0];
+        Rectangle tab = b.m_rectangle, documentRectangle = field<Rectangle>(document, "m_rectangle");
+        documentRectangle.Offset(tab.Location);
+        using (Bitmap bitmap = new Bitmap(floatBar.Width, floatBar.Height))
+        {
+          Ui.run(() =>
+          {
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+              g.Clear(Color.Magenta);
+              b.paint(new PaintEventArgs(g, floatBar.ClientRectangle), 255);
+            }
+          });
+          Color tabLabel = field<Configuration.DocumentGroupVisualizationPropertySet>(b, "m_visualization").m_labelColor;
+          Color documentLabel = field<Configuration.DocumentVisualizationPropertySet>(document, "m_visualization").m_labelColor;
+          Assert.True(inked(bitmap, new Rectangle(tab.Left, tab.Top, tab.Width, documentRectangle.Top - tab.Top), tabLabel));
+          Assert.True(inked(bitmap, documentRectangle, documentLabel));
+          Rectangle pastRightEdge = new Rectangle(tab.Right, 0, bitmap.Width - tab.Right, bitmap.Height);
+          Assert.False(inked(bitmap, pastRightEdge, tabLabel) || inked(bitmap, pastRightEdge, documentLabel));
+        }
+      }
+    }
+
     [Fact]
     public void droppingATabOnThePinBoardPinsIt()
     {
@@ -166,11 +209,11 @@ namespace VisualDocs.Tests
       }
     }
 
-    /// <summary>Types on the real (virtual) keyboard with the pointer over the float bar.</summary>
+    /// <summary>Clicks the float bar and types on the real (virtual) keyboard.</summary>
     private static void typeWithAlt(Control floatBar, string keys)
     {
-      Point point = Ui.run(() => floatBar.Focus() ? floatBar.PointToScreen(new Point(floatBar.Width - 60, 3)) : Point.Empty);
-      System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y).WaitForExit();
+      Point point = Ui.run(() => floatBar.PointToScreen(new Point(floatBar.Width - 60, 3)));
+      System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
       Ui.settle();
       System.Diagnostics.Process.Start("xdotool", "keydown alt type --delay 30 " + keys).WaitForExit();
       System.Diagnostics.Process.Start("xdotool", "keyup alt").WaitForExit();

@@ -75,6 +75,8 @@ namespace VisualDocs.Tests
   {
     public readonly string Folder;
     public readonly List<string> Modals = new List<string>();
+    /// <summary>Looks at a modal window, shown, before it is closed.</summary>
+    public Action<Form> OnModal;
     public Host Host;
     private readonly System.Windows.Forms.Timer m_modalCloser;
 
@@ -91,6 +93,7 @@ namespace VisualDocs.Tests
           foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
           {
             Modals.Add(form.GetType().Name + ": " + form.Text);
+            if (OnModal != null) OnModal(form);
             form.Close();
           }
         };
