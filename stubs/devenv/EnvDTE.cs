@@ -233,9 +233,10 @@ namespace Devenv
       m_events.WindowEvents.raiseActivated(d.m_window, previous == null ? null : previous.m_window);
     }
 
-    /// <summary>Appends text to the document, which makes it unsaved.</summary>
+    /// <summary>Types in the document's editor, activating it first: the text is appended and the document unsaved.</summary>
     public void type(Document d, string text)
     {
+      if (ActiveDocument != d) activate(d);
       d.m_text += text;
       d.Saved = false;
       TextPoint point = new TextPoint { Parent = new TextDocument { Parent = d } };
