@@ -434,7 +434,7 @@ namespace VisualDocs.Configuration
                     if (ddg.StartsWith(p, !m_caseSensitive, null))
                     {
                         ddg = System.Text.RegularExpressions.Regex.Replace(ddg,
-                                  "^" + p,
+                                  "^" + System.Text.RegularExpressions.Regex.Escape(p),
                                   delegate(System.Text.RegularExpressions.Match m)
                                   {
                                       return "<" + m.Value + ">";
@@ -456,7 +456,7 @@ namespace VisualDocs.Configuration
                                   {
                                       return "<" + m.Value + ">";
                                   },
-                                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                                  m_caseSensitive ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     }
                 }
 
@@ -466,7 +466,7 @@ namespace VisualDocs.Configuration
                     if (ddg.EndsWith(s, !m_caseSensitive, null))
                     {
                         ddg = System.Text.RegularExpressions.Regex.Replace(ddg,
-                                  s + "$",
+                                  System.Text.RegularExpressions.Regex.Escape(s) + "$",
                                   delegate(System.Text.RegularExpressions.Match m)
                                   {
                                       return "<" + m.Value + ">";

@@ -246,7 +246,7 @@ namespace VisualDocs.Configuration
                 }
                 else if (m_subject.Equals(RuleConditionSubject.s_STRING_PROJECT))
                 {
-                    actualString = document.ProjectItem.ContainingProject.Name;
+                    actualString = document.ProjectItem == null ? "" : document.ProjectItem.ContainingProject.Name;
                 }
                 else if (m_subject.Equals(RuleConditionSubject.s_STRING_SOLUTION))
                 {
@@ -278,13 +278,11 @@ namespace VisualDocs.Configuration
                 else if (m_operator.Equals(RuleConditionOperator.s_STRING_MATCHESWILDCARD))
                 {
                     String regEx = m_operandString;
-                    // Backslashes are escaped first so that the backslashes added for dots are not
-                    // doubled. For example, "*.cs" becomes "^.*\.cs$" and is matched ignoring
-                    // case.
-                    regEx = regEx.Replace("\\", "\\\\");
-                    regEx = regEx.Replace(".", "\\.");
-                    regEx = regEx.Replace("*", ".*");
-                    regEx = regEx.Replace("?", ".");
+                    // Regex metacharacters are escaped first, so that only the wildcards act. For
+                    // example, "*.cs" becomes "^.*\.cs$" and is matched ignoring case.
+                    regEx = Regex.Escape(regEx);
+                    regEx = regEx.Replace("\\*", ".*");
+                    regEx = regEx.Replace("\\?", ".");
                     regEx = regEx.Insert(0, "^");
                     regEx = regEx.Insert(regEx.Length, "$");
                     if (Regex.IsMatch(actualString, regEx, RegexOptions.IgnoreCase))

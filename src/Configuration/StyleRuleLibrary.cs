@@ -297,7 +297,7 @@ namespace VisualDocs.Configuration
             ruleTemp.CATEGORY = "History and changes";
             ruleTemp.m_rulePropertySet.m_documentBorderColorUsed = true;
             ruleTemp.m_rulePropertySet.m_documentBorderColor = Color.Indigo;
-            ruleTemp.m_condition.m_subject = RuleConditionSubject.s_DATE_LASTMODIFIED;
+            ruleTemp.m_condition.m_subject = RuleConditionSubject.s_DATE_CREATED;
             ruleTemp.m_condition.m_operator = RuleConditionOperator.s_DATE_LATERTHAN;
             // The threshold date is taken from the clock when the library is constructed, one day
             // earlier. For example, construction at 10:00 on one day gives 10:00 on the previous

@@ -89,9 +89,9 @@ namespace VisualDocs.Configuration
         try
         {
           // Copying into a new Bitmap leaves the cached image independent of the one
-          // Image.FromFile returned.
-          Bitmap bmp = new Bitmap(Image.FromFile(path));
-          m_picturesCache.Add(path, bmp);
+          // Image.FromFile returned, which is disposed to release the file.
+          using (Image image = Image.FromFile(path))
+            m_picturesCache.Add(path, new Bitmap(image));
         }
         catch (ArgumentException)
         {

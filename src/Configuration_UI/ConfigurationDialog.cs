@@ -639,14 +639,16 @@ public class ConfigurationDialog : Form
 
     private void applyToConfiguration()
     {
-        // Flush the on-screen rule into its cached copy before the list is handed over.
+        // Flush the on-screen rule into its cached copy before the list is copied over.
         applyControlValuesToCachedRule();
 
         //
         // Style Rules
         //
 
-        m_configuration.m_styleRules = (List<StyleRule>)m_styleRuleBindingSource.DataSource;
+        // The configuration takes clones, so edits made after Apply stay in the dialog until the
+        // next Apply or OK.
+        m_configuration.m_styleRules = ((List<StyleRule>)m_styleRuleBindingSource.DataSource).ConvertAll(rule => (StyleRule)rule.Clone());
 
         //
         // Wallpaper
@@ -1310,6 +1312,13 @@ public class ConfigurationDialog : Form
         if (disposing && (components != null))
         {
             components.Dispose();
+        }
+        // The forms made in the constructor are not components of this one, so they go here.
+        if (disposing)
+        {
+            m_library.Dispose();
+            m_conditionEditor.Dispose();
+            m_productActivationDialog.Dispose();
         }
         base.Dispose(disposing);
     } // Dispose()

@@ -624,9 +624,11 @@ namespace VisualDocs.Solution
 
         public void showConfigurationDialog(String nodeName)
         {
-            ConfigurationDialog configDlg = new ConfigurationDialog(m_configuration, m_activationData);
-            configDlg.selectNodeAndTab(nodeName);
-            configDlg.ShowDialog();
+            using (ConfigurationDialog configDlg = new ConfigurationDialog(m_configuration, m_activationData))
+            {
+                configDlg.selectNodeAndTab(nodeName);
+                configDlg.ShowDialog();
+            }
         }
 
         public Document getActiveDocument()

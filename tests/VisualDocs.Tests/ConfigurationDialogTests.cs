@@ -157,6 +157,7 @@ namespace VisualDocs.Tests
         configuration.setConfigurationObserver(observer);
         whenOpen<ConfigurationDialog>(shown =>
         {
+          field<Button>(shown, "m_applyButton").PerformClick();
           field<TextBox>(shown, "m_prefixesTextBox").Text = "abstract, base";
           field<ToolStripButton>(shown, "conditionsBindingNavigatorDeleteItem").PerformClick();
           field<Button>(shown, "m_cancelButton").PerformClick();
@@ -165,7 +166,7 @@ namespace VisualDocs.Tests
         Assert.Null(error[0]);
         Assert.Equal(new[] { "abstract" }, configuration.m_groupingEngine.m_prefixes);
         Assert.Equal(ruleCount, configuration.m_styleRules.Count);
-        Assert.Equal(0, observer.m_changes);
+        Assert.Equal(1, observer.m_changes);
 
         dialog = new ConfigurationDialog(configuration, new ActivationData());
         whenOpen<ConfigurationDialog>(shown =>
@@ -178,7 +179,7 @@ namespace VisualDocs.Tests
         Assert.Null(error[0]);
         Assert.Equal(new[] { "abstract", "base" }, configuration.m_groupingEngine.m_prefixes);
         Assert.False(configuration.m_isCheckForUpdatesAtStartup);
-        Assert.Equal(1, observer.m_changes);
+        Assert.Equal(2, observer.m_changes);
       });
     }
 

@@ -86,11 +86,15 @@ namespace VisualDocs.Tests
     {
       using (TestHost t = new TestHost())
       {
+        t.open(Path.Combine("Core", "Form(2)[new].cs"));
         t.open(Path.Combine("Core", "Form1.designer.cs"), "12345");
         OpenDocument d = doc(t, "Form1");
         Assert.True(meets(RuleConditionSubject.s_STRING_EXTENSION, RuleConditionOperator.s_STRING_LITERALMATCH, d, "designer.cs"));
         Assert.True(meets(RuleConditionSubject.s_STRING_FILENAMEANDEXTENSION, RuleConditionOperator.s_STRING_MATCHESWILDCARD, d, "form?.*.CS"));
         Assert.False(meets(RuleConditionSubject.s_STRING_FILENAME, RuleConditionOperator.s_STRING_MATCHESWILDCARD, d, "*.cs"));
+        OpenDocument copy = doc(t, "Form(2)[new]");
+        Assert.True(meets(RuleConditionSubject.s_STRING_FILENAMEANDEXTENSION, RuleConditionOperator.s_STRING_MATCHESWILDCARD, copy, "form(2)[*].cs"));
+        Assert.False(meets(RuleConditionSubject.s_STRING_FILENAMEANDEXTENSION, RuleConditionOperator.s_STRING_MATCHESWILDCARD, copy, "form[2*.cs"));
         Assert.True(meets(RuleConditionSubject.s_STRING_PATH, RuleConditionOperator.s_STRING_MATCHESREGEX, d, @"core[/\\]form"));
         Assert.True(meets(RuleConditionSubject.s_STRING_PROJECT, RuleConditionOperator.s_STRING_LITERALMATCH, d, "Core"));
         Assert.True(meets(RuleConditionSubject.s_STRING_SOLUTION, RuleConditionOperator.s_STRING_ENDSWITH, d, "Test.sln"));
