@@ -253,6 +253,8 @@ namespace VisualDocs.Solution_UI
             // puts it at x = 84.
             m_showCaptionBarForm.Location = PointToScreen (new Point ((m_carrier.Width - m_showCaptionBarForm.Width) / 2,
                                                                                -captionHeight));
+            // The image replaced here is disposed once the new one is in place.
+            Image previousImage = m_showCaptionBarPictureBox.Image;
             if (config.m_isCaptionBarCollapsed)
             {
                 m_showCaptionBarPictureBox.Image = Resources.showhidedown_32x4.ToBitmap ();
@@ -261,6 +263,7 @@ namespace VisualDocs.Solution_UI
             {
                 m_showCaptionBarPictureBox.Image = Resources.showhideup_32x4.ToBitmap ();
             }
+            previousImage.Dispose ();
 
             DebugOutput.decrementIndentation ();
         }
@@ -341,8 +344,10 @@ namespace VisualDocs.Solution_UI
                 // Silently consume this exception.
                 //
             }
-            catch (Exception) 
+            catch (Exception exception) 
             {
+                // Any other failure is reported to the Debug Output pane.
+                DebugOutput.write ("DocumentBar.backgroundWorker_DoWork: " + exception, true, false);
             }
         }
         delegate void InvokeDelegate();

@@ -85,14 +85,16 @@ namespace VisualDocs.Solution_UI
             //
             if (!m_isMouseOver)
             {
+                Brush brush = new SolidBrush (m_visualization.m_backgroundColor);
                 if (m_visualization.m_borderShape == DocumentVisualizationPropertySet.BorderShape.ROUNDEDRECTANGLE)
                 {
-                    g.FillRoundedRectangle (new SolidBrush (m_visualization.m_backgroundColor), r, 4);
+                    g.FillRoundedRectangle (brush, r, 4);
                 }
                 else
                 {       
-                    g.FillRectangle (new SolidBrush (m_visualization.m_backgroundColor), r);
+                    g.FillRectangle (brush, r);
                 }
+                brush.Dispose ();
                 if (m_visualization.m_borderWidth > 0)
                 {
                   Rectangle r2 = r;
@@ -117,6 +119,7 @@ namespace VisualDocs.Solution_UI
                   {
                       g.DrawRectangle (pen, r2);
                   }
+                  pen.Dispose ();
                 }
                 
             }
@@ -137,14 +140,19 @@ namespace VisualDocs.Solution_UI
                 TextRenderer.DrawText(g, "*", myFont,
                                       new Rectangle(LABEL_HORIZONTALSTARTMARGIN + s.Width, LABEL_VERTICALSTARTMARGIN,
                   m_rectangle.Width, m_rectangle.Height), Color.Red, TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsTranslateTransform);
+                myFont.Dispose ();
             }
+            // Only the bold font made above is this method's own.
+            if (font != m_visualization.m_labelFont) font.Dispose ();
         }
 
         public void paintContentSmall (System.Windows.Forms.PaintEventArgs e)
         {
             Graphics g = e.Graphics;
             Rectangle r = new Rectangle (new Point (0, 0), m_rectangle.Size);
-            g.FillRectangle (new SolidBrush (m_visualization.m_backgroundColor), r);
+            Brush brush = new SolidBrush (m_visualization.m_backgroundColor);
+            g.FillRectangle (brush, r);
+            brush.Dispose ();
             if (m_visualization.m_borderWidth > 0)
             {
                 Rectangle r2 = r;
@@ -152,6 +160,7 @@ namespace VisualDocs.Solution_UI
                 Pen pen = new Pen (m_visualization.m_borderColor, 1);
                 pen.DashStyle = m_visualization.m_borderStyle;
                 g.DrawRectangle (pen, r2);
+                pen.Dispose ();
             }
             
             HatchBrush hb = new HatchBrush (HatchStyle.ZigZag, m_visualization.m_labelColor,
@@ -160,12 +169,13 @@ namespace VisualDocs.Solution_UI
             // leaving a 1-pixel margin above and below.
             g.FillRectangle (hb, (int) (m_rectangle.Width / 4.0), 1, (int) (m_rectangle.Width / 2.0), 
                              m_rectangle.Height - 2);
+            hb.Dispose ();
 
             if (!m_openDocument.isSaved())
             {
                 // A 3 by 2 red mark near the right edge stands in for the asterisk when the
                 // document has unsaved changes.
-                g.FillRectangle (new SolidBrush (Color.Red), m_rectangle.Width - 5, 1, 3, 2);
+                g.FillRectangle (Brushes.Red, m_rectangle.Width - 5, 1, 3, 2);
             }
         }
         

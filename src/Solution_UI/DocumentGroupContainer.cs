@@ -80,6 +80,7 @@ namespace VisualDocs.Solution_UI
 				System.Drawing.Brush	aBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, 0, 0, 128));
 
 				graph.FillRectangle(aBrush, m_dropTargetRectangle);
+				aBrush.Dispose();
 			}
 
 			if (m_draggedDocumentGroupControl != null)
@@ -160,6 +161,8 @@ namespace VisualDocs.Solution_UI
 				if (documentGroupControl != null)
 				{
 					m_hostControl.DoDragDrop(documentGroupControl, System.Windows.Forms.DragDropEffects.Move);
+					// The drag consumes the release, so the box is cleared here as onMouseUp would.
+					m_dragBoxFromMouseDown = Rectangle.Empty;
 				}
 			}
 

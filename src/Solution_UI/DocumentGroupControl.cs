@@ -244,6 +244,7 @@ namespace VisualDocs.Solution_UI
                 // Tab: round top corners only.
                 graphics.FillRoundedRectangle(brush, rectangle, 4, RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight);
             }
+            brush.Dispose();
             
             // Draw orange border if mouse over present
             if (m_isMouseOver == true)
@@ -285,6 +286,9 @@ namespace VisualDocs.Solution_UI
                     // Tab: round top corners only.
                     graphics.FillRoundedRectangle(textureBrush, mouseOverRectangle, 4, RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight);
                 }
+                textureBrush.Dispose();
+                imageAttributes.Dispose();
+                bitmapOrange.Dispose();
             }
             
             // Paint border.
@@ -318,6 +322,7 @@ namespace VisualDocs.Solution_UI
                      // Tab: round top corners only.
                      graphics.DrawRoundedRectangle(pen, borderRectangle, 4, RectangleEdgeFilter.TopLeft | RectangleEdgeFilter.TopRight);
                  }
+                 pen.Dispose();
              }
 
             // -----------------------------------------------------
@@ -408,6 +413,7 @@ namespace VisualDocs.Solution_UI
             // Fill background
             Brush brush = new SolidBrush(m_visualization.m_backgroundColor);
             graphics.FillRectangle(brush, rectangle);
+            brush.Dispose();
 
             // Paint border.
             if (m_visualization.m_borderWidth > 0)
@@ -425,6 +431,7 @@ namespace VisualDocs.Solution_UI
                     graphics.DrawLine(pen, borderRectangle.Right + 1, borderRectangle.Y,
                                            borderRectangle.Right + 1, borderRectangle.Bottom);
                 }
+                pen.Dispose();
             }
             HatchBrush hatchBrush = new HatchBrush(HatchStyle.ZigZag, m_visualization.m_labelColor, m_visualization.m_backgroundColor);
             // The hatch stands in for the label. It starts or ends at the first document button,
@@ -446,6 +453,7 @@ namespace VisualDocs.Solution_UI
                 width - (LABEL_HORIZONTALSTARTMARGIN + LABEL_HORIZONTALENDMARGIN) * 2 * m_scalingPercentage,
                 2);
             }
+            hatchBrush.Dispose();
 
             // Paint document controls...
             foreach (DocumentControl documentControl in m_documentControlList)

@@ -68,7 +68,10 @@ namespace VisualDocs.Solution_UI
         // index. Example: usable width 100 and widths 40, 40, 40 give totals 1+40+2=43 and
         // 43+40+2=85. The third group fails at 85+40 > 100, so the right index is left+1.
         ArrayList documentGroups = m_solution.getFloatingDocumentGroups().GetRange(leftMostDocumentGroupIndex, m_solution.getFloatingDocumentGroups().Count - leftMostDocumentGroupIndex);
-        int     rightMostDocumentGroupIndex = -1;
+        // If nothing overflows, every remaining group fits and the range extends to the last
+        // group. If even the first group is too wide, the result is left minus one, which is below
+        // the left index and suppresses drawing.
+        int     rightMostDocumentGroupIndex = m_solution.getFloatingDocumentGroups().Count - 1;
         // Usable width leaves room for the list button plus 6 pixels of padding.
         int     width = this.Width - m_docListButton.m_rectangle.Width - 6;
 
@@ -89,12 +92,6 @@ namespace VisualDocs.Solution_UI
             totalWidth += size + DOCGROUPCONTROL_HORIZONTALSPACE;
         }
 
-        // If nothing overflowed, every remaining group fits and the range extends to the last
-        // group. If even the first group is too wide, the result is left minus one, which is below
-        // the left index and suppresses drawing.
-        if (rightMostDocumentGroupIndex == -1)
-          rightMostDocumentGroupIndex = m_solution.getFloatingDocumentGroups().Count - 1;
-        
         return rightMostDocumentGroupIndex;
 
       }
@@ -105,7 +102,8 @@ namespace VisualDocs.Solution_UI
       /// Mirrors getRightIndexForLeftIndex. It walks backward from the right index, taking each
       /// group's width off the usable width, and stops at the first group that would push the
       /// remaining room below the start margin. The left index is the one after it, or 0 if all
-      /// fit.
+      /// fit. A right group too wide by itself becomes the left index, so that the index stays
+      /// within the list.
       /// </summary>
       private int getLeftIndexForRightIndex(int rightMostDocumentGroupIndex)
       {
@@ -128,7 +126,7 @@ namespace VisualDocs.Solution_UI
           // second check: if all documentgroups except for this one would fit in
           if (totalWidth - size < width)
           {
-            leftMostDocumentGroupIndex = m_solution.getFloatingDocumentGroups().IndexOf(documentGroup) + 1;
+            leftMostDocumentGroupIndex = Math.Min(m_solution.getFloatingDocumentGroups().IndexOf(documentGroup) + 1, rightMostDocumentGroupIndex);
             break;
           }
           else
@@ -355,6 +353,7 @@ namespace VisualDocs.Solution_UI
         // board height, so the background continues seamlessly from the pin board above.
         Brush brush = conf.m_wallPaper.getBrush(this.Width, m_documentBar.getPinBoardHeight() + this.Height, m_documentBar.getPinBoardHeight());
         g.FillRectangle(brush, 0, 0, this.Width, this.Height);
+        brush.Dispose();
 
         m_documentGroupContainer.paint(e);
 

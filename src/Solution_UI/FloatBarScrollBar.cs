@@ -189,10 +189,10 @@ namespace VisualDocs.Solution_UI
 			base.OnMouseLeave (e);
 			if (m_expandedFloatBarWindow.Visible)
 			{
-				// The cursor position is converted to this control's client coordinates and tested
-				// against the expanded window's client rectangle. The window stays open when that
-				// test says the cursor is inside it.
-				if (!m_expandedFloatBarWindow.ClientRectangle.Contains(PointToClient(Cursor.Position)))
+				// The cursor position is converted to the expanded window's client coordinates and
+				// tested against its client rectangle. The window stays open when that test says the
+				// cursor is inside it.
+				if (!m_expandedFloatBarWindow.ClientRectangle.Contains(m_expandedFloatBarWindow.PointToClient(Cursor.Position)))
 				{
 					m_expandedFloatBarWindow.Hide();
 				}
@@ -290,15 +290,20 @@ namespace VisualDocs.Solution_UI
 							Pen		tinyYellowPen		=	new Pen(Color.FromArgb(63,255,255,0));
 							g.DrawLine(tinyYellowPen,	docGroupControl.m_rectangle.Left - 1,	docGroupControl.m_rectangle.Top - 1,	docGroupControl.m_rectangle.Left - 1,	docGroupControl.m_rectangle.Bottom-1);
 							g.DrawLine(tinyYellowPen,	docGroupControl.m_rectangle.Right,		docGroupControl.m_rectangle.Top - 1,	docGroupControl.m_rectangle.Right,		docGroupControl.m_rectangle.Bottom-1);
+							tinyYellowPen.Dispose();
 						}
 						else
 						{
 							Pen		tinyGrayPen			=	new Pen(Color.FromArgb(63,80,80,80));
 							g.DrawLine(tinyGrayPen,		docGroupControl.m_rectangle.Left - 1,	docGroupControl.m_rectangle.Top - 1,	docGroupControl.m_rectangle.Left - 1,	docGroupControl.m_rectangle.Bottom-1);
 							g.DrawLine(tinyGrayPen,		docGroupControl.m_rectangle.Right,		docGroupControl.m_rectangle.Top - 1,	docGroupControl.m_rectangle.Right,		docGroupControl.m_rectangle.Bottom-1);
+							tinyGrayPen.Dispose();
 						}
 					}
 				}
+				backgroundBrush.Dispose();
+				blackPen.Dispose();
+				yellowPen.Dispose();
 			}
 		}
 
@@ -371,9 +376,9 @@ namespace VisualDocs.Solution_UI
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			// The expanded window is a separate top level window, so it is closed on both
-			// disposing paths, not only when disposing is true.
-			if( m_expandedFloatBarWindow != null)
+			// The expanded window is a separate top level window of the UI thread, so it is closed
+			// only when disposing is true, not from the finalizer.
+			if( disposing && m_expandedFloatBarWindow != null)
 			{
 				m_expandedFloatBarWindow.Close();
 			}

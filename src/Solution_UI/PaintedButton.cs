@@ -145,7 +145,8 @@ namespace VisualDocs.Solution_UI
 			Rectangle		paintRectangle	=	new Rectangle(new Point(1,1),m_rectangle.Size);
 			paintRectangle.Width		-=	2;
 			paintRectangle.Height		-=	2;
-			e.Graphics.DrawImage(m_icon.ToBitmap(), paintRectangle);
+			using (Bitmap bitmap = m_icon.ToBitmap())
+				e.Graphics.DrawImage(bitmap, paintRectangle);
 		}
 
 		public event IconClickEventHandler	IconClick;

@@ -102,13 +102,14 @@ namespace VisualDocs.Solution_UI
 			// float bar can share one continuous background.
 			Brush		backgroundBrush	=	configuration.m_wallPaper.getBrush(Width, Height + m_documentBar.getFloatBarHeight(), 0);
 			g.FillRectangle(backgroundBrush, 0,0, Width, Height);
+			backgroundBrush.Dispose();
 
 			// draw contents into paintPanel
 			m_documentGroupContainer.paint(e);
 
 			// draw statusbar on bottom edge
-			g.DrawLine(new System.Drawing.Pen(Color.LightGray),0,Height-2,Width,Height-2);
-			g.DrawLine(new System.Drawing.Pen(Color.DarkGray),0,Height-1,Width,Height-1);
+			g.DrawLine(Pens.LightGray,0,Height-2,Width,Height-2);
+			g.DrawLine(Pens.DarkGray,0,Height-1,Width,Height-1);
 		}
 
 		/// <summary>

@@ -186,6 +186,13 @@ namespace VisualDocs.Tests
         Assert.Equal(new[] { names[0], before[0] }, visibleTabs(floatBar).Take(2));
         Assert.Equal(names[0], t.tabs(false)[Array.IndexOf(t.tabs(false), before[0]) - 1]);
 
+        // Scrolled to a last tab that is wider than the whole strip, it stands at the left edge.
+        t.Solution.getConfiguration().m_whenActivating = Configuration.Configuration.WhenActivating.SCROLLTOIT;
+        Ui.run(() => field<Form>(t.ToolWindow.Frame, "m_form").Width = 150);
+        Ui.run(() => t.Host.Dte.Documents.Item(t.tabs(false).Last() + ".cs").Activate());
+        Assert.Equal(names.Length - 1, ((FloatBar)floatBar).m_leftMostDocumentGroupIndex);
+        Ui.run(() => field<Form>(t.ToolWindow.Frame, "m_form").Width = 700);
+
         Ui.run(() => t.Bar.handleDocListButtonClick(null, EventArgs.Empty));
         Form expanded = field<Form>(scrollBar, "m_expandedFloatBarWindow");
         Assert.True(expanded.Visible);
