@@ -79,28 +79,23 @@ namespace VisualDocs.Info
 				// Set the ContentLength property of the WebRequest.
 				request.ContentLength = byteArray.Length;
 	
-				// Get the request stream.
-				System.IO.Stream dataStream = request.GetRequestStream ();
-				// Write the data to the request stream.
-				dataStream.Write (byteArray, 0, byteArray.Length);
-				// Close the Stream object.
-				dataStream.Close ();
+				// Get the request stream, closed by using even when writing fails.
+				using (System.IO.Stream dataStream = request.GetRequestStream ())
+					// Write the data to the request stream.
+					dataStream.Write (byteArray, 0, byteArray.Length);
 
-				HttpWebResponse response = (HttpWebResponse) request.GetResponse ();
-				
-				if (response == null)
-					return false;
+				using (HttpWebResponse response = (HttpWebResponse) request.GetResponse ())
+					{
+					if (response == null)
+						return false;
 
-				// Get the stream containing content returned by the server.
-				dataStream = response.GetResponseStream ();
-				// Open the stream using a StreamReader for easy access.
-				StreamReader reader = new StreamReader (dataStream);
-				// Read the content.
-				urlEncodedResponseString = reader.ReadToEnd();
-				// Clean up the streams.
-				reader.Close();
-				dataStream.Close();
-				response.Close();
+					// Get the stream containing content returned by the server, and open it using a
+					// StreamReader for easy access. Both are closed by using even when reading fails.
+					using (System.IO.Stream dataStream = response.GetResponseStream ())
+					using (StreamReader reader = new StreamReader (dataStream))
+						// Read the content.
+						urlEncodedResponseString = reader.ReadToEnd();
+					}
 				}
 			catch (Exception)
 				{
