@@ -68,10 +68,7 @@ namespace VisualDocs.Solution_UI
         // index. Example: usable width 100 and widths 40, 40, 40 give totals 1+40+2=43 and
         // 43+40+2=85. The third group fails at 85+40 > 100, so the right index is left+1.
         ArrayList documentGroups = m_solution.getFloatingDocumentGroups().GetRange(leftMostDocumentGroupIndex, m_solution.getFloatingDocumentGroups().Count - leftMostDocumentGroupIndex);
-        // If nothing overflows, every remaining group fits and the range extends to the last
-        // group. If even the first group is too wide, the result is left minus one, which is below
-        // the left index and suppresses drawing.
-        int     rightMostDocumentGroupIndex = m_solution.getFloatingDocumentGroups().Count - 1;
+        int     rightMostDocumentGroupIndex = -1;
         // Usable width leaves room for the list button plus 6 pixels of padding.
         int     width = this.Width - m_docListButton.m_rectangle.Width - 6;
 
@@ -92,6 +89,12 @@ namespace VisualDocs.Solution_UI
             totalWidth += size + DOCGROUPCONTROL_HORIZONTALSPACE;
         }
 
+        // If nothing overflowed, every remaining group fits and the range extends to the last
+        // group. If even the first group is too wide, the result is left minus one, which is below
+        // the left index and suppresses drawing.
+        if (rightMostDocumentGroupIndex == -1)
+          rightMostDocumentGroupIndex = m_solution.getFloatingDocumentGroups().Count - 1;
+        
         return rightMostDocumentGroupIndex;
 
       }
@@ -102,8 +105,7 @@ namespace VisualDocs.Solution_UI
       /// Mirrors getRightIndexForLeftIndex. It walks backward from the right index, taking each
       /// group's width off the usable width, and stops at the first group that would push the
       /// remaining room below the start margin. The left index is the one after it, or 0 if all
-      /// fit. A right group too wide by itself becomes the left index, so that the index stays
-      /// within the list.
+      /// fit. When that group is the last one, the left index stays on it, within the list.
       /// </summary>
       private int getLeftIndexForRightIndex(int rightMostDocumentGroupIndex)
       {
@@ -126,7 +128,7 @@ namespace VisualDocs.Solution_UI
           // second check: if all documentgroups except for this one would fit in
           if (totalWidth - size < width)
           {
-            leftMostDocumentGroupIndex = Math.Min(m_solution.getFloatingDocumentGroups().IndexOf(documentGroup) + 1, rightMostDocumentGroupIndex);
+            leftMostDocumentGroupIndex = Math.Min(m_solution.getFloatingDocumentGroups().IndexOf(documentGroup) + 1, m_solution.getFloatingDocumentGroups().Count - 1);
             break;
           }
           else
