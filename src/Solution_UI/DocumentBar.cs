@@ -89,7 +89,7 @@ namespace VisualDocs.Solution_UI
 
             m_showCaptionBarPictureBox.MouseClick += new MouseEventHandler (collapseCaptionBarPictureBox_MouseClick);
             m_showCaptionBarPictureBox.MouseEnter += new EventHandler (collapseCaptionBarPictureBox_MouseEnter);
-            m_showCaptionBarPictureBox.MouseLeave += new EventHandler (collapseCaptureBarPictureBox_MouseLeave);
+            m_showCaptionBarPictureBox.MouseLeave += new EventHandler (collapseCaptionBarPictureBox_MouseLeave);
 
             m_collapseCaptionBarToolTip = new System.Windows.Forms.ToolTip ();
             m_collapseCaptionBarToolTip.InitialDelay  = 10;
@@ -168,7 +168,7 @@ namespace VisualDocs.Solution_UI
             syncCarrier (null);
         }
 
-        private void collapseCaptureBarPictureBox_MouseLeave (Object sender, EventArgs e)
+        private void collapseCaptionBarPictureBox_MouseLeave (Object sender, EventArgs e)
         {
             m_showCaptionBarForm.Opacity = 0.6;
             m_collapseCaptionBarToolTip.Active = false;
