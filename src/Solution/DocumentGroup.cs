@@ -144,7 +144,7 @@ namespace VisualDocs.Solution
 			// group, every document is unmarked.
 			foreach(OpenDocument openDoc in m_documentList)
 			{
-				openDoc.setLastActivatedOrFirstWithingGroup(openDoc == openDocToMarkLastActivated);
+				openDoc.setLastActivatedOrFirstWithinGroup(openDoc == openDocToMarkLastActivated);
 			}
 		}
 

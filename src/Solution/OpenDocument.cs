@@ -78,7 +78,7 @@ namespace VisualDocs.Solution
             m_saved = saved;
         }
 
-        public void setLastActivatedOrFirstWithingGroup(bool lastActivatedOrFirstWithinGroup)
+        public void setLastActivatedOrFirstWithinGroup(bool lastActivatedOrFirstWithinGroup)
         {
             m_lastActivatedOrFirstWithinGroup = lastActivatedOrFirstWithinGroup;
         }
