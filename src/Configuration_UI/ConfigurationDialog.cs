@@ -470,7 +470,7 @@ public class ConfigurationDialog : Form
         m_checkForUpgradesCheckbox.Checked = m_configuration.m_isCheckForUpdatesAtStartup;
     } // initializeFromConfiguration()
 
-    private void stylingRuleBindingSource_CurrentChanged
+    private void styleRuleBindingSource_CurrentChanged
         (object sender, System.EventArgs e)
     {
         // Write the controls back into the rule that was on screen before they are reloaded from
@@ -570,7 +570,7 @@ public class ConfigurationDialog : Form
             // write-back therefore targets the rule the controls actually show.
             m_ruleBeingEdited = styleRule;
         } // if
-    } // stylingRuleBindingSource_CurrentChanged()
+    } // styleRuleBindingSource_CurrentChanged()
 
     private void applyControlValuesToCachedRule()
     {
@@ -848,7 +848,7 @@ public class ConfigurationDialog : Form
         m_descriptionTextBox.Focus();
     } // editDescriptionButton_Click()
 
-    private void m_descriptionTextBox_Validating
+    private void descriptionTextBox_Validating
         (object sender, CancelEventArgs e)
     {
         // Leaving the box returns it to read-only and scrolls back to the start. The text itself
@@ -1729,12 +1729,12 @@ public class ConfigurationDialog : Form
         this.m_descriptionTextBox.Size = new Size(307, 84);
         this.m_descriptionTextBox.TabIndex = 0;
         this.m_descriptionTextBox.TabStop = false;
-        this.m_descriptionTextBox.Validating += new CancelEventHandler(this.m_descriptionTextBox_Validating);
+        this.m_descriptionTextBox.Validating += new CancelEventHandler(this.descriptionTextBox_Validating);
         //
         // m_styleRuleBindingSource
         //
         this.m_styleRuleBindingSource.DataSource = typeof(VisualDocs.Configuration.StyleRule);
-        this.m_styleRuleBindingSource.CurrentChanged += new EventHandler(this.stylingRuleBindingSource_CurrentChanged);
+        this.m_styleRuleBindingSource.CurrentChanged += new EventHandler(this.styleRuleBindingSource_CurrentChanged);
         //
         // m_descriptionLabel
         //
