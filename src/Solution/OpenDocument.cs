@@ -9,7 +9,7 @@ namespace VisualDocs.Solution
     /// </summary>
     public class OpenDocument
     {
-        private Document m_d;
+        private Document m_document;
         private DocumentsSolution m_documentsSolution;
 
         private String m_label;
@@ -24,7 +24,7 @@ namespace VisualDocs.Solution
         /// </summary>
         public OpenDocument(Document d, String label, DocumentGroup documentGroup, DocumentsSolution documentsSolution)
         {
-            m_d = d;
+            m_document = d;
             m_label = label;
             m_saved = true;
             m_documentGroup = documentGroup;
@@ -34,12 +34,12 @@ namespace VisualDocs.Solution
 
         public String getName()
         {
-            return m_d.Name;
+            return m_document.Name;
         }
 
         public String getPath()
         {
-            return m_d.Path;
+            return m_document.Path;
         }
 
         public String getLabel()
@@ -65,7 +65,7 @@ namespace VisualDocs.Solution
 
         public Document getDocument()
         {
-            return m_d;
+            return m_document;
         }
 
         public DocumentGroup getDocumentGroup()
@@ -102,7 +102,7 @@ namespace VisualDocs.Solution
         {
             // Compares by reference with the IDE's active document, which may be null when no
             // document is active.
-            return (m_d == m_documentsSolution.getActiveDocument());
+            return (m_document == m_documentsSolution.getActiveDocument());
         }
 
         public void showDocumentWindowContextMenu(Point point)
