@@ -83,7 +83,7 @@ namespace VisualDocs.Solution_UI
 				int						width				=	DocumentGroupControl.determineWidth(floatingDocumentGroup);
 				Size					size				=	new Size(width, DOCGROUPCONTROL_HEIGHT);
 				Rectangle				rectangle			=	new Rectangle(currentDocPosition, size);
-				DocumentGroupControl	currentDocumentControl=	new DocumentGroupControl(floatingDocumentGroup,false,rectangle,this,m_documentGroupContainer.m_toolTip);
+				DocumentGroupControl	currentDocumentGroupControl=	new DocumentGroupControl(floatingDocumentGroup,false,rectangle,this,m_documentGroupContainer.m_toolTip);
 				// Each group gets a share of the free width in proportion to its natural width,
 				// after subtracting the gaps between groups. Example: free width 200, gap 2, 3
 				// groups, total natural width 300: a group of natural width 150 gets 150 * (200 -
@@ -93,9 +93,9 @@ namespace VisualDocs.Solution_UI
 				// Ratio by which every document bar inside the group is shrunk or stretched, so
 				// the bars keep their relative positions within the scaled group.
 				float					scalingPercentage	=	(float)maximumWidthOfCurrent / (float)width;
-				currentDocumentControl.m_rectangle.Width	=	maximumWidthOfCurrent;
-				currentDocumentControl.m_scalingPercentage	=	scalingPercentage;
-				foreach(DocumentControl documentControl in currentDocumentControl.getDocumentControlList())
+				currentDocumentGroupControl.m_rectangle.Width	=	maximumWidthOfCurrent;
+				currentDocumentGroupControl.m_scalingPercentage	=	scalingPercentage;
+				foreach(DocumentControl documentControl in currentDocumentGroupControl.getDocumentControlList())
 				{
 					// Width and X are scaled by the same ratio, so a document's relative place in
 					// the group is kept. Height is fixed at 4 pixels so the bars fit the 10 pixel
@@ -111,17 +111,17 @@ namespace VisualDocs.Solution_UI
 						documentControl.m_rectangle.Y		=	2;
 				}
 
-				m_documentGroupContainer.addDocumentGroupControl(currentDocumentControl);
+				m_documentGroupContainer.addDocumentGroupControl(currentDocumentGroupControl);
 
 				// These indices come from the float bar. If no index matches, for example after
 				// groups were removed, the marker controls stay null and OnPaint draws no markers.
 				if (currentFloatingDocumentGroupIndex == m_floatBar.m_leftMostDocumentGroupIndex)
 				{
-					m_leftMostDocumentGroupControlOnFloatBar	=	currentDocumentControl;
+					m_leftMostDocumentGroupControlOnFloatBar	=	currentDocumentGroupControl;
 				}
 				if (currentFloatingDocumentGroupIndex == m_floatBar.m_rightMostDocumentGroupIndex)
 				{
-					m_rightMostDocumentGroupControlOnFloatBar	=	currentDocumentControl;
+					m_rightMostDocumentGroupControlOnFloatBar	=	currentDocumentGroupControl;
 				}
 
 				// The next group starts after the scaled width plus the gap, matching the gaps

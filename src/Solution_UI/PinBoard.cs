@@ -76,9 +76,9 @@ namespace VisualDocs.Solution_UI
 				}
 
 				Rectangle				rectangle			=	new Rectangle(currentDocPosition, size);
-				DocumentGroupControl	currentDocumentControl=	new DocumentGroupControl(documentGroup,true,rectangle,this,m_documentGroupContainer.m_toolTip);
+				DocumentGroupControl	currentDocumentGroupControl=	new DocumentGroupControl(documentGroup,true,rectangle,this,m_documentGroupContainer.m_toolTip);
 
-				m_documentGroupContainer.addDocumentGroupControl(currentDocumentControl);
+				m_documentGroupContainer.addDocumentGroupControl(currentDocumentGroupControl);
 
 				currentDocPosition.X						+=	width + DOCGROUPCONTROL_HORIZONTALSPACE;
 			}
