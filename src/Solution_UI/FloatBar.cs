@@ -24,7 +24,7 @@ namespace VisualDocs.Solution_UI
       public  int                  m_leftMostDocumentGroupIndex  = -1;
       public  int                  m_rightMostDocumentGroupIndex = -1;
       private DocumentGroup        m_leftMostDocumentGroup       = null;
-      private int                  m_nOfFloatingDocuments        = 0;
+      private int                  m_nOfFloatingDocumentGroups   = 0;
 
       
       private System.ComponentModel.IContainer components = null;
@@ -50,7 +50,7 @@ namespace VisualDocs.Solution_UI
         m_leftMostDocumentGroupIndex = -1;
         m_rightMostDocumentGroupIndex = -1;
         m_leftMostDocumentGroup = null;
-        m_nOfFloatingDocuments = 0;        
+        m_nOfFloatingDocumentGroups = 0;        
 
         initializeDocuments();
       }
@@ -168,7 +168,7 @@ namespace VisualDocs.Solution_UI
 
 
         // update indexes
-        if (floatingDocumentGroups.Count != m_nOfFloatingDocuments               && 
+        if (floatingDocumentGroups.Count != m_nOfFloatingDocumentGroups          && 
             m_leftMostDocumentGroup != null                                      &&
             m_solution.getFloatingDocumentGroups().Contains(m_leftMostDocumentGroup))
         {
@@ -304,7 +304,7 @@ namespace VisualDocs.Solution_UI
         else
           m_leftMostDocumentGroup = null;
         
-        m_nOfFloatingDocuments = floatingDocumentGroups.Count;
+        m_nOfFloatingDocumentGroups = floatingDocumentGroups.Count;
 
         this.Invalidate(false);
         DebugOutput.decrementIndentation();
