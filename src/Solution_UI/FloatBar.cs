@@ -268,11 +268,11 @@ namespace VisualDocs.Solution_UI
 
             int  height = DocumentGroupControl.determineHeight(documentGroup);
 
-            Size size2  = new Size(size, height);
+            Size groupSize = new Size(size, height);
 
             tallestDocumentGroup = Math.Max(tallestDocumentGroup, height);
 
-            System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(point, size2);
+            System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(point, groupSize);
 
             DocumentGroupControl docGroupControl = new DocumentGroupControl(documentGroup, false, rectangle, this, m_documentGroupContainer.m_toolTip);
 
