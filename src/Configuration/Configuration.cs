@@ -426,14 +426,14 @@ namespace VisualDocs.Configuration
                         extension = docName.Substring(docName.IndexOf('.') + 1);
                     }
                 }
-                String ddg = mainpart;
+                String markedName = mainpart;
 
                 // Prefixes
                 foreach (String p in m_prefixes)
                 {
-                    if (ddg.StartsWith(p, !m_caseSensitive, null))
+                    if (markedName.StartsWith(p, !m_caseSensitive, null))
                     {
-                        ddg = System.Text.RegularExpressions.Regex.Replace(ddg,
+                        markedName = System.Text.RegularExpressions.Regex.Replace(markedName,
                                   "^" + System.Text.RegularExpressions.Regex.Escape(p),
                                   delegate(System.Text.RegularExpressions.Match m)
                                   {
@@ -446,11 +446,11 @@ namespace VisualDocs.Configuration
                 // Substrings
                 foreach (String s in m_substrings)
                 {
-                    if (System.Text.RegularExpressions.Regex.IsMatch(ddg,
+                    if (System.Text.RegularExpressions.Regex.IsMatch(markedName,
                                                   s,
                                                   m_caseSensitive ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                     {
-                        ddg = System.Text.RegularExpressions.Regex.Replace(ddg,
+                        markedName = System.Text.RegularExpressions.Regex.Replace(markedName,
                                   s,
                                   delegate(System.Text.RegularExpressions.Match m)
                                   {
@@ -463,9 +463,9 @@ namespace VisualDocs.Configuration
                 // Suffixes
                 foreach (String s in m_suffixes)
                 {
-                    if (ddg.EndsWith(s, !m_caseSensitive, null))
+                    if (markedName.EndsWith(s, !m_caseSensitive, null))
                     {
-                        ddg = System.Text.RegularExpressions.Regex.Replace(ddg,
+                        markedName = System.Text.RegularExpressions.Regex.Replace(markedName,
                                   System.Text.RegularExpressions.Regex.Escape(s) + "$",
                                   delegate(System.Text.RegularExpressions.Match m)
                                   {
@@ -485,16 +485,16 @@ namespace VisualDocs.Configuration
                                                                    return s.Equals(extension, m_caseSensitive ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase);
                                                                }))
                     {
-                        ddg += ".<" + extension + ">";
+                        markedName += ".<" + extension + ">";
                     }
                     else
                     {
-                        ddg += "." + extension;
+                        markedName += "." + extension;
                     }
                 }
                 
                 // Process results
-                docGroupLabel = System.Text.RegularExpressions.Regex.Replace(ddg, "<[^>]*>", "*");
+                docGroupLabel = System.Text.RegularExpressions.Regex.Replace(markedName, "<[^>]*>", "*");
                 // Runs of markers collapse into one "*". The ends are then trimmed, so a marked
                 // prefix or suffix leaves no leading or trailing "*".
                 docGroupLabel = System.Text.RegularExpressions.Regex.Replace(docGroupLabel, @"\*+", "*");
@@ -504,7 +504,7 @@ namespace VisualDocs.Configuration
                 // These steps blank every unmarked run of text, then remove the angle brackets and
                 // drop dots next to spaces. What remains is the matched parts separated by single
                 // spaces.
-                docLabel = System.Text.RegularExpressions.Regex.Replace(ddg, @"^[^\.<]+", " ");
+                docLabel = System.Text.RegularExpressions.Regex.Replace(markedName, @"^[^\.<]+", " ");
                 docLabel = System.Text.RegularExpressions.Regex.Replace(docLabel, @"(?<=[\.>])[^\.<>]+(?=[\.<])", " ");
                 docLabel = System.Text.RegularExpressions.Regex.Replace(docLabel, @"(?<=[\.>])[^\.<>]+$", " ");
                 docLabel = System.Text.RegularExpressions.Regex.Replace(docLabel, "[<>]", string.Empty);
