@@ -355,11 +355,11 @@ namespace VisualDocs.Solution_UI
             // Shorten label if so: remove characters from the center and insert "…".
             if (labelSize.Width > labelWidth)
             {
-                const int divider = 2;
+                const int extraCharacters = 2;
                 // This estimates how many characters to drop by assuming width grows in step with
                 // length, plus 2 extra. For length 20, labelWidth 50 and measured width 100, it
                 // removes 20 - 10 + 2 = 12 characters starting at index (20 - 12) / 2 = 4.
-                int removeCount = labelString.Length - ((int)((float)labelString.Length * (float)labelWidth / (float)labelSize.Width)) + divider;
+                int removeCount = labelString.Length - ((int)((float)labelString.Length * (float)labelWidth / (float)labelSize.Width)) + extraCharacters;
                 // The estimate can exceed the length when labelWidth is zero or negative. This cap
                 // keeps Remove from throwing.
                 if (removeCount > labelString.Length)
