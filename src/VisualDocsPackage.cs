@@ -215,17 +215,16 @@ namespace VisualDocs
           MenuCommand menuCommand = (MenuCommand)sender;
           // The conditions page is the default, so an unknown command ID still opens a valid page.
           string pageName = ConfigurationDialog.s_nodeName_conditions;
-          // 0x302, 0x303 and 0x304 must match the command IDs declared in the menu resource; an ID
-          // outside them falls back to the default page.
-          if (menuCommand.CommandID.ID == 0x302)
+          // An ID outside the Options, Register and About commands falls back to the default page.
+          if (menuCommand.CommandID.ID == (int)PkgCmdIDList.buttonIdVDOptions)
           {
               pageName = ConfigurationDialog.s_nodeName_conditions;
           }
-          if (menuCommand.CommandID.ID == 0x303)
+          if (menuCommand.CommandID.ID == (int)PkgCmdIDList.buttonIdVDRegister)
           {
               pageName = ConfigurationDialog.s_nodeName_registration;
           }
-          if (menuCommand.CommandID.ID == 0x304)
+          if (menuCommand.CommandID.ID == (int)PkgCmdIDList.buttonIdVDAbout)
           {
               pageName = ConfigurationDialog.s_nodeName_about;
           }
