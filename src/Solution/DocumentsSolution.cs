@@ -638,8 +638,7 @@ namespace VisualDocs.Solution
 
         public void showVisualDocsContextMenu(Point point)
         {
-            // 257 is the command id of the context menu within the VisualDocs command set.
-            CommandID visualDocsContextMenuCommand = new CommandID(GuidList.guidVisualDocsCmdSet, 257);
+            CommandID visualDocsContextMenuCommand = new CommandID(GuidList.guidVisualDocsCmdSet, (int)PkgCmdIDList.menuIdVisualDocsContextMenu);
             m_oleMenuCommandService.ShowContextMenu(visualDocsContextMenuCommand, point.X, point.Y);
         }
 
