@@ -518,7 +518,6 @@ namespace VisualDocs.Solution
 
             // document, that has been closed from within visual studio needs to be removed from solution
             removeDocumentFromSolution(d.Name);
-            m_alreadyOpenDocuments.ContainsKey(d);
             m_alreadyOpenDocuments.Remove(d);
             m_solutionObserver.onSolutionChanged(null);
         }
@@ -595,7 +594,6 @@ namespace VisualDocs.Solution
                     // pull this document from groups, that existed before
                     removeDocumentFromSolution(d.Name);
                     // re-add this document in the light of the newly configured groups
-                    m_alreadyOpenDocuments.ContainsKey(d);
                     m_alreadyOpenDocuments.Remove(d);
                     OpenDocument openDoc = addDocumentToSolution(d);
                     m_alreadyOpenDocuments.Add(d, openDoc);
