@@ -369,18 +369,18 @@ namespace VisualDocs
           if (documentBar != null)
           {
               EnvDTE80.DTE2 applicationObject = (EnvDTE80.DTE2)this.GetService(typeof(EnvDTE.DTE));
-              OleMenuCommandService m_mcs = this.GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
-              documentsSolution = new DocumentsSolution(applicationObject, m_mcs);
+              OleMenuCommandService mcs = this.GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
+              documentsSolution = new DocumentsSolution(applicationObject, mcs);
 
               // set fixed height
               int fixedHeight = this.showAndHideDummyToolWindowToMeasureCaptionBarHeight();
 
               documentBar.initialize(documentsSolution, fixedHeight);
-              ToolWindowEvents m_toolWindowEvents = new ToolWindowEvents(toolWindowFrame, documentsSolution, documentBar);
+              ToolWindowEvents toolWindowEvents = new ToolWindowEvents(toolWindowFrame, documentsSolution, documentBar);
               // Registering as ViewHelper makes the frame send show, move and dock notifications
               // to ToolWindowEvents; it must come after initialize so those handlers find a ready
               // bar.
-              toolWindowFrame.SetProperty((int)__VSFPROPID.VSFPROPID_ViewHelper, m_toolWindowEvents);
+              toolWindowFrame.SetProperty((int)__VSFPROPID.VSFPROPID_ViewHelper, toolWindowEvents);
 
               // Check for updates
               if (documentsSolution.getConfiguration().m_isCheckForUpdatesAtStartup)
