@@ -243,7 +243,7 @@ namespace VisualDocs
       {
           // The create flag is true, so a null result or a frame that is still missing means the
           // shell could not create the window at all.
-          ToolWindowPane window = (ToolWindowPane)this.FindToolWindow(typeof(MyToolWindow), 0, true);
+          ToolWindowPane window = this.FindToolWindow(typeof(MyToolWindow), 0, true);
           if ((null == window) || (null == window.Frame))
           {
               // Callers rely on this throw instead of a null return, and each of them wraps the
