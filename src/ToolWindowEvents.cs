@@ -23,7 +23,7 @@ namespace VisualDocs
             m_documentBar = documentBar;
         }
 
-        #region ToolWindowFrameEvents Members
+        #region IVsWindowFrameNotify3 Members
 
         public int OnClose(ref uint pgrfSaveOptions)
         {

@@ -401,7 +401,7 @@ namespace VisualDocs
 
       #region My Package - support for a package specific setting file (.suo)
 
-      #region IVsPersistSolutionOpts'
+      #region IVsPersistSolutionOpts
 
       /// <summary>
       /// Triggered when loading user options
