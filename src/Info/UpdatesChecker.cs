@@ -29,12 +29,12 @@ namespace VisualDocs.Info
 			{
 			try
 				{
-				NameValueCollection activationData = collectDataToPost();
+				NameValueCollection dataToPost = collectDataToPost();
 				string responseString;
-				bool postResult = postToWebServer (activationData.ToString(), out responseString);
+				bool postResult = postToWebServer (dataToPost.ToString(), out responseString);
 
-				NameValueCollection serializedResponse = HttpUtility.ParseQueryString (responseString, System.Text.Encoding.UTF8);
-				string latestVDReleaseNumber = serializedResponse.Get ("LatestVDReleaseNumber");
+				NameValueCollection parsedResponse = HttpUtility.ParseQueryString (responseString, System.Text.Encoding.UTF8);
+				string latestVDReleaseNumber = parsedResponse.Get ("LatestVDReleaseNumber");
 
 				if (postResult == false)
 					{
@@ -106,16 +106,16 @@ namespace VisualDocs.Info
 				
 		private static NameValueCollection collectDataToPost ()
 			{
-			NameValueCollection activationData = HttpUtility.ParseQueryString(string.Empty, System.Text.Encoding.UTF8);
+			NameValueCollection dataToPost = HttpUtility.ParseQueryString(string.Empty, System.Text.Encoding.UTF8);
 			
 			// add version information
-			activationData.Add ("VDVersion", AssemblyInfoCollector.RELEASENUMBER);
+			dataToPost.Add ("VDVersion", AssemblyInfoCollector.RELEASENUMBER);
 
 			// add user information
-			activationData.Add ("UserName", OSInfoCollector.userName());
-			activationData.Add ("UserDomainName", OSInfoCollector.userDomainName());
+			dataToPost.Add ("UserName", OSInfoCollector.userName());
+			dataToPost.Add ("UserDomainName", OSInfoCollector.userDomainName());
 
-			return activationData;
+			return dataToPost;
 			}
 		}
 	}
