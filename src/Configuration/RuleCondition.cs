@@ -148,7 +148,7 @@ namespace VisualDocs.Configuration
                     return true;
                 }
                 if ((m_operator.Equals(RuleConditionOperator.s_STATE_ACTIVE))
-                    && (EnvDTE.Globals.ReferenceEquals(document, document.DTE.ActiveDocument)))
+                    && (object.ReferenceEquals(document, document.DTE.ActiveDocument)))
                 {
                     return true;
                 }

@@ -10,9 +10,6 @@ namespace EnvDTE
 {
   public enum vsSaveChanges { vsSaveChangesYes = 1, vsSaveChangesNo = 2, vsSaveChangesPrompt = 3 }
 
-  /// <summary>Named by the package only for its inherited ReferenceEquals.</summary>
-  public interface Globals { }
-
   public interface DTE
   {
     Document ActiveDocument { get; }
