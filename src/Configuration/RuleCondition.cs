@@ -169,28 +169,28 @@ namespace VisualDocs.Configuration
                 }
                 if (m_operator.Equals(RuleConditionOperator.s_STATE_XTHLASTACTIVATED))
                 {
-                    int historyIndex = config.getActivationHistoryIndex((String)document.Name);
+                    int historyIndex = config.getActivationHistoryIndex(document.Name);
                     // The history index is zero-based and the operand is one-based. An operand of
                     // 3 matches only index 2, the third most recent document.
-                    if ((historyIndex >= 0) && (historyIndex == ((int)m_operandHistorySize) - 1))
+                    if ((historyIndex >= 0) && (historyIndex == m_operandHistorySize - 1))
                     {
                         return true;
                     }
                 }
                 if (m_operator.Equals(RuleConditionOperator.s_STATE_LASTACTIVATED))
                 {
-                    int historyIndex = config.getActivationHistoryIndex((String)document.Name);
+                    int historyIndex = config.getActivationHistoryIndex(document.Name);
                     // Matches the N most recent documents. An operand of 5 matches indices 0 to 4,
                     // and a negative index means the document is not in the history.
-                    if ((historyIndex >= 0) && (historyIndex < ((int)m_operandHistorySize)))
+                    if ((historyIndex >= 0) && (historyIndex < m_operandHistorySize))
                     {
                         return true;
                     }
                 }
                 if (m_operator.Equals(RuleConditionOperator.s_STATE_LASTEDITED))
                 {
-                    int historyIndex = config.getEditHistoryIndex((String)document.Name);
-                    if ((historyIndex >= 0) && (historyIndex < ((int)m_operandHistorySize)))
+                    int historyIndex = config.getEditHistoryIndex(document.Name);
+                    if ((historyIndex >= 0) && (historyIndex < m_operandHistorySize))
                     {
                         return true;
                     }
