@@ -90,7 +90,7 @@ namespace VisualDocs.Configuration
         /// </summary>
         public object Clone()
         {
-            return (RuleConditionOperator)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         [System.Xml.Serialization.XmlElement("Label")]
@@ -279,7 +279,7 @@ namespace VisualDocs.Configuration
         /// </summary>
         public object Clone()
         {
-            return (RuleConditionSubject)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         [System.Xml.Serialization.XmlElement("Label")]

@@ -76,7 +76,7 @@ namespace VisualDocs.Configuration
         /// </summary>
         public object Clone()
         {
-            return (RulePropertySet)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         /// <summary>
