@@ -396,7 +396,7 @@ public class ConfigurationDialog : Form
         // addWallPaperPicture.
         foreach (Object obj in m_wallPaperToolStrip.Items)
         {
-            ToolStripButton tsb = (ToolStripButton)((ToolStripItem)obj);
+            ToolStripButton tsb = (ToolStripButton)obj;
             // A button's Name is the picture path. The saved selection is matched by that name, so
             // a picture that failed to load leaves nothing selected.
             if (tsb.Name == m_configuration.m_wallPaper.m_selectedPicture)
@@ -481,8 +481,7 @@ public class ConfigurationDialog : Form
         StyleRule styleRule = (StyleRule)m_styleRuleBindingSource.Current;
         if (styleRule != null)
         {
-            RuleCondition aRuleCondition = styleRule.m_condition;
-            m_conditionEditor.Condition = aRuleCondition;
+            m_conditionEditor.Condition = styleRule.m_condition;
 
             // Navigating to about:blank gives the control a Document to open and write into. Each
             // write replaces the previous condition's HTML.
@@ -667,7 +666,7 @@ public class ConfigurationDialog : Form
         List<string> wallPaperList = new List<string>();
         foreach (Object obj in m_wallPaperToolStrip.Items)
         {
-            ToolStripButton tsb = (ToolStripButton)((ToolStripItem)obj);
+            ToolStripButton tsb = (ToolStripButton)obj;
             wallPaperList.Add(tsb.Name);
             // Only the checked button sets the selected picture. If none is checked, the previous
             // selection stays in the configuration.
@@ -876,7 +875,7 @@ public class ConfigurationDialog : Form
         } // try
         catch (OutOfMemoryException x)
         {
-            MessageBox.Show(x.Message.ToString());
+            MessageBox.Show(x.Message);
         } // catch
     } // editConditionButton_Click()
 
@@ -1003,7 +1002,7 @@ public class ConfigurationDialog : Form
         // Clear every button first so exactly one is checked and highlighted afterwards.
         foreach (Object obj in m_wallPaperToolStrip.Items)
         {
-            ToolStripButton tsb = (ToolStripButton)((ToolStripItem)obj);
+            ToolStripButton tsb = (ToolStripButton)obj;
             tsb.Checked = false;
             tsb.BackColor = System.Drawing.SystemColors.Control;
         } // foreach
@@ -1043,8 +1042,7 @@ public class ConfigurationDialog : Form
 
     private void conditionsRulesListBox_KeyDown(object sender, KeyEventArgs e)
     {
-        Keys keyData = e.KeyData;
-        if (keyData == Keys.F2)
+        if (e.KeyData == Keys.F2)
         {
             showEditBox(m_conditionsRulesListBox);
         }
@@ -1052,8 +1050,7 @@ public class ConfigurationDialog : Form
 
     private void propertiesRulesListBox_KeyDown(object sender, KeyEventArgs e)
     {
-        Keys keyData = e.KeyData;
-        if (keyData == Keys.F2)
+        if (e.KeyData == Keys.F2)
         {
             showEditBox(m_propertiesRulesListBox);
         }
@@ -1062,8 +1059,7 @@ public class ConfigurationDialog : Form
 
     private void groupPropertiesRulesListBox_KeyDown(object sender, KeyEventArgs e)
     {
-        Keys keyData = e.KeyData;
-        if (keyData == Keys.F2)
+        if (e.KeyData == Keys.F2)
         {
             showEditBox(m_groupPropertiesRulesListBox);
         }
