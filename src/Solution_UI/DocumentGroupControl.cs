@@ -549,8 +549,6 @@ namespace VisualDocs.Solution_UI
         // -------------------------------------------------------------------------
         public bool checkMouseMove(MouseEventArgs e)
         {
-            Configuration.Configuration configuration = m_documentGroup.getDocumentsSolution().getConfiguration();
-
             if (m_rectangle.Contains(e.Location))
             {
                 // The full group is repainted only when the hover state changes, not on every
