@@ -112,11 +112,10 @@ namespace VisualDocs.Solution_UI
         if (rightMostDocumentGroupIndex == -1)
           return -1;
 
-        int totalWidth = this.Width - m_docListButton.m_rectangle.Width - 6;
+        int remainingWidth = this.Width - m_docListButton.m_rectangle.Width - 6;
         
         ArrayList documentGroups   = m_solution.getFloatingDocumentGroups().GetRange(0, rightMostDocumentGroupIndex + 1);
         int  leftMostDocumentGroupIndex = -1;
-        int  width = DOCGROUPCONTROL_HORIZONTALSTARTMARGIN;
 
         for (int i = documentGroups.Count - 1; i >= 0; i--)
         {
@@ -126,13 +125,13 @@ namespace VisualDocs.Solution_UI
           
           // first check: if it even fits for itself in this case
           // second check: if all documentgroups except for this one would fit in
-          if (totalWidth - size < width)
+          if (remainingWidth - size < DOCGROUPCONTROL_HORIZONTALSTARTMARGIN)
           {
             leftMostDocumentGroupIndex = Math.Min(m_solution.getFloatingDocumentGroups().IndexOf(documentGroup) + 1, m_solution.getFloatingDocumentGroups().Count - 1);
             break;
           }
           else
-            totalWidth = totalWidth - size - DOCGROUPCONTROL_HORIZONTALSPACE;
+            remainingWidth = remainingWidth - size - DOCGROUPCONTROL_HORIZONTALSPACE;
         }
 
         if (leftMostDocumentGroupIndex == -1)
