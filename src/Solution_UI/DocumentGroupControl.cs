@@ -436,10 +436,10 @@ namespace VisualDocs.Solution_UI
             HatchBrush hatchBrush = new HatchBrush(HatchStyle.ZigZag, m_visualization.m_labelColor, m_visualization.m_backgroundColor);
             // The hatch stands in for the label. It starts or ends at the first document button,
             // so it also relies on at least one document.
-            int width = ((DocumentControl)m_documentControlList[0]).m_rectangle.X;
+            int firstDocumentX = ((DocumentControl)m_documentControlList[0]).m_rectangle.X;
             if (configuration.m_documentsPosition == Configuration.Configuration.DocumentsPosition.DOCUMENTSATBOTTOM)
             {
-                graphics.FillRectangle(hatchBrush, width,
+                graphics.FillRectangle(hatchBrush, firstDocumentX,
                 1,
                     (int)((float)m_rectangle.Width * 0.8),
                 2);
@@ -450,7 +450,7 @@ namespace VisualDocs.Solution_UI
                 // bounds are scaled by m_scalingPercentage.
                 graphics.FillRectangle(hatchBrush, LABEL_HORIZONTALSTARTMARGIN * 2 * m_scalingPercentage,
                 3,
-                width - (LABEL_HORIZONTALSTARTMARGIN + LABEL_HORIZONTALENDMARGIN) * 2 * m_scalingPercentage,
+                firstDocumentX - (LABEL_HORIZONTALSTARTMARGIN + LABEL_HORIZONTALENDMARGIN) * 2 * m_scalingPercentage,
                 2);
             }
             hatchBrush.Dispose();
